@@ -1,0 +1,10 @@
+public interface IState
+{
+    void UpdateState();
+
+    void LateUpdateState();
+
+    void Entrada();
+
+    void Salida();
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class Armadura : MonoBehaviour {
+
+	public string _nameID;
+	public string _descriptionID;
+	public GameObject _brazos;
+	public Bala _bala;
+
+	// Valores de cada nivel
+	public float[] _armadura;
+	public float[] _vidaMáxima;
+	public float[] _danioDeArma;
+
+	// Mision de mejora de cada nivel
+	public IMejoraArmadura[] _mejorasShield;
+	public IMejoraArmadura[] _mejorasEnergy;
+	public IMejoraArmadura[] _mejorasWeapon;
+
+	public int GetShieldLvl ()
+	{
+		return PlayerPrefs.GetInt (_nameID + "ShieldLvl", 0);
+	}
+
+	public int GetEnergyLvl ()
+	{
+		return PlayerPrefs.GetInt (_nameID + "EnergyLvl", 0);
+	}
+
+	public int GetWeaponLvl ()
+	{
+		return PlayerPrefs.GetInt (_nameID + "WeaponLvl", 0);
+	}
+
+	// Devuelve que mejoras se han conseguido: [0] shield, [1] energy, [2] weapon
+	public bool[] ActualizaMejoras (PlayerControl player)
+	{
+		bool[] mejorasConseguidas = new bool[3];
+		mejorasConseguidas[0] = ActualizaMejora (_mejorasShield, "ShieldLvl", player);
+		mejorasConseguidas[1] = ActualizaMejora (_mejorasEnergy, "EnergyLvl", player);
+		mejorasConseguidas[2] = ActualizaMejora (_mejorasWeapon, "WeaponLvl", player);
+		return mejorasConseguidas;
+	}
+
+	bool ActualizaMejora (IMejoraArmadura[] mejoras, string estadistica, PlayerControl player)
+	{
+		int nivel = PlayerPrefs.GetInt (_nameID + estadistica, 0);
+		if (nivel < mejoras.Length && mejoras[nivel].ActualizarAvance (this, player)) {
+			PlayerPrefs.SetInt (_nameID + estadistica, nivel + 1);
+			PlayerPrefs.Save ();
+			return true;
+		}
+		return false;
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public interface iDamageable {
+	void RecibeDamage(float damage, Vector3 impactPoint);
+}
