@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Base de las pruebas: cada una empieza con el motor limpio y PlayerPrefs vacio.
-public abstract class PruebaMotor
+public abstract class PruebaMotor : IDisposable
 {
     static PruebaMotor()
     {
@@ -18,6 +18,12 @@ public abstract class PruebaMotor
     {
         Engine.Reset();
         Engine.ShowLog = false;
+    }
+
+    // Ningun script lanzo una excepcion durante la prueba.
+    public void Dispose()
+    {
+        Assert.Empty(Engine.Exceptions);
     }
 
     protected static T Crear<T>(string nombre, Transform padre = null) where T : Component

@@ -1,0 +1,134 @@
+using UnityEngine;
+using UnityEngine.UI;
+using VRStandardAssets.Utils;
+
+// El pequeño mundo del jugador, montado como lo monta la escena: SingletonEntreEscenas (con
+// ManagerGamepadChecker, ManagerArmadura y Muerte), ManagerReferencias, las entradas y el jugador.
+public class Mundo
+{
+    public const int CapaPlayer = 8;
+    public const int CapaMagnetismo = 9;
+    public const int CapaEnemigo = 10;
+
+    public SingletonEntreEscenas singleton;
+    public ManagerArmadura armaduras;
+    public Armadura armadura;
+    public ManagerReferencias referencias;
+    public VRInput vrInput;
+    public DaydreamInput daydream;
+    public FogManager niebla;
+    public PlayerControl jugador;
+    public CharacterController controller;
+    public Transform ojos;
+    public Traje traje;
+    public Impacto impacto;
+    public TrianguloVida triangulo;
+    public HUDControl hud;
+    public VRCameraFade fundido;
+    public InstructorTutorial instructor;
+    public ListaLocuciones locuciones;
+
+    // Se llama dentro de Engine.Build, antes de que nada despierte.
+    public static Mundo Crear(bool tutorial = false)
+    {
+        Engine.SetLayerName(CapaPlayer, "Player");
+        Engine.SetLayerName(CapaMagnetismo, "Magnetismo");
+        Engine.SetLayerName(CapaEnemigo, "Enemigo");
+        Mundo m = new Mundo();
+
+        m.armadura = Engine.Prefab("Armadura1").AddComponent<Armadura>();
+        m.armadura._nameID = "ARMOR_1";
+        m.armadura._vidaMáxima = new float[] { 500, 800 };
+        m.armadura._armadura = new float[] { 0.1f, 0.2f };
+        m.armadura._danioDeArma = new float[] { 20, 40 };
+        m.armadura._mejorasShield = new IMejoraArmadura[0];
+        m.armadura._mejorasEnergy = new IMejoraArmadura[0];
+        m.armadura._mejorasWeapon = new IMejoraArmadura[0];
+
+        GameObject singleton = new GameObject("SingletonEntreEscenas");
+        m.singleton = singleton.AddComponent<SingletonEntreEscenas>();
+        singleton.AddComponent<ManagerGamepadChecker>();
+        m.armaduras = singleton.AddComponent<ManagerArmadura>();
+        m.armaduras._armaduras = new[] { m.armadura };
+        singleton.AddComponent<Muerte>();
+
+        m.referencias = new GameObject("ManagerReferencias").AddComponent<ManagerReferencias>();
+        m.vrInput = new GameObject("VRInput").AddComponent<VRInput>();
+        m.daydream = new GameObject("DaydreamInput").AddComponent<DaydreamInput>();
+        m.niebla = new GameObject("Niebla").AddComponent<FogManager>();
+        m.niebla._AlturaMin = -100;
+        m.niebla._AlturaMax = 1000;
+        m.fundido = new GameObject("Fundido").AddComponent<VRCameraFade>();
+        m.referencias._vrInput = m.vrInput;
+        m.referencias._daydreamInput = m.daydream;
+        m.referencias._fogManager = m.niebla;
+        m.referencias._cameraFade = m.fundido;
+
+        GameObject jugador = new GameObject("Player");
+        jugador.layer = CapaPlayer;
+        m.controller = jugador.AddComponent<CharacterController>();
+        AudioSource audio = jugador.AddComponent<AudioSource>();
+        audio.clip = AudioClip.Create("golpe", 44100, 1, 44100, false);
+        m.ojos = new GameObject("Ojos").transform;
+        m.ojos.parent = jugador.transform;
+        m.ojos.gameObject.AddComponent<Camera>();
+        m.traje = new GameObject("Traje").AddComponent<Traje>();
+        m.traje._orientacionVision = m.ojos;
+        m.impacto = new GameObject("Impacto").AddComponent<Impacto>();
+        m.impacto.gameObject.AddComponent<MeshRenderer>();
+        m.triangulo = new GameObject("TrianguloVida").AddComponent<TrianguloVida>();
+        m.triangulo._mascara = new GameObject("Mascara").AddComponent<Mask>();
+        m.triangulo._barraVida = new GameObject("Barra").AddComponent<Image>();
+        m.hud = new GameObject("HUD").AddComponent<HUDControl>();
+        m.hud._HUDVuelo = new GameObject("HUDVuelo");
+        m.hud._HUDCombate = new GameObject("HUDCombate");
+
+        m.jugador = jugador.AddComponent<PlayerControl>();
+        m.jugador._tutorial = tutorial;
+        m.jugador._orientacionVision = m.ojos;
+        m.jugador._traje = m.traje;
+        m.jugador._impacto = m.impacto;
+        m.jugador._trianguloVida = m.triangulo;
+        m.jugador._textoEnergizadores = new GameObject("Distancia").AddComponent<TextMesh>();
+        m.jugador._hud = m.hud;
+        m.jugador._mode = PlayerControl.ControlMode.Vuelo;
+        m.jugador._velocidadMinKMH = 0;
+        m.jugador._velocidadMaxKMH = 72;
+        m.jugador._aceleracionKMH = 36;
+        m.jugador._desaceleracionKMH = 36;
+        m.jugador._frenoKMH = 72;
+        m.jugador._velocidadCombateKMH = 36;
+        m.jugador._AceleracionDificultad = 0;
+        m.traje._playerControl = m.jugador;
+        m.referencias._playerControl = m.jugador;
+        jugador.transform.position = new Vector3(0, 50, 0);
+        return m;
+    }
+
+    // El instructor del tutorial y sus locuciones (los clips vienen de SmartLocalization).
+    public void CrearInstructor(RuntimeAnimatorController controlador = null)
+    {
+        locuciones = new GameObject("ListaLocuciones").AddComponent<ListaLocuciones>();
+        locuciones._locuciones = new AudioClip[10];
+        locuciones._fracasos = new AudioClip[3];
+        locuciones._exitos = new AudioClip[3];
+        GameObject go = new GameObject("Instructor");
+        go.AddComponent<Animator>().runtimeAnimatorController = controlador;
+        go.AddComponent<AudioSource>();
+        go.AddComponent<MeshRenderer>();
+        instructor = go.AddComponent<InstructorTutorial>();
+        instructor._mensajeSkip = new GameObject("Skip");
+        referencias._instructor = instructor;
+    }
+
+    // Una mision del tutorial con lo que su fracaso usa.
+    public T CrearMision<T>(string nombre, Vector3 inicio) where T : Mision
+    {
+        T mision = new GameObject(nombre).AddComponent<T>();
+        mision._posicionInicial = new GameObject("Inicio" + nombre).transform;
+        mision._posicionInicial.position = inicio;
+        mision._fracasoTexto = new GameObject("Fracaso" + nombre).AddComponent<UnityEngine.UI.Image>();
+        mision._fracasoTexto.enabled = false;
+        return mision;
+    }
+}
