@@ -29,7 +29,11 @@ public abstract class PruebaMotor : IDisposable
     protected static T Crear<T>(string nombre, Transform padre = null) where T : Component
     {
         GameObject go = new GameObject(nombre);
-        if (padre != null) go.transform.parent = padre;
+        if (padre != null)
+        {
+            go.transform.parent = padre;
+            go.transform.localPosition = Vector3.zero;
+        }
         return go.AddComponent<T>();
     }
 }
