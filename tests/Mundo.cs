@@ -25,6 +25,9 @@ public class Mundo
     public TrianguloVida triangulo;
     public HUDControl hud;
     public VRCameraFade fundido;
+    public Disparador disparador;
+    public Crosshair3D mira;
+    public Animator manos;
     public InstructorTutorial instructor;
     public ListaLocuciones locuciones;
 
@@ -103,6 +106,71 @@ public class Mundo
         m.referencias._playerControl = m.jugador;
         jugador.transform.position = new Vector3(0, 50, 0);
         return m;
+    }
+
+    public static T Proyectil<T>(string nombre, float velocidadKMH, int capas) where T : MonoBehaviour
+    {
+        GameObject prefab = Engine.Prefab(nombre);
+        T proyectil = prefab.AddComponent<T>();
+        typeof(T).GetField("_velocidadKMH").SetValue(proyectil, velocidadKMH);
+        typeof(T).GetField("_explosion").SetValue(proyectil, Engine.Prefab("Explosion"));
+        typeof(T).GetField("_layerMask").SetValue(proyectil, (LayerMask)capas);
+        return proyectil;
+    }
+
+    static Transform Hijo(string nombre, Transform padre, Vector3 posicion)
+    {
+        Transform t = new GameObject(nombre).transform;
+        t.parent = padre;
+        t.localPosition = posicion;
+        return t;
+    }
+
+    // El Disparador del jugador, su mira y las manos.
+    public void CrearArmas()
+    {
+        armadura._bala = Proyectil<Bala>("Bala", 360, 1 << CapaEnemigo);
+        disparador = jugador.gameObject.AddComponent<Disparador>();
+        disparador._bala = Proyectil<Bala>("BalaTutorial", 360, 1 << CapaEnemigo);
+        disparador._misil = Proyectil<MisilDePlayer>("Misil", 180, 1 << CapaEnemigo);
+        disparador._misil._damage = 300;
+        disparador._canion = Hijo("Canion", jugador.transform, new Vector3(0.5f, 0, 1));
+        disparador._canion.gameObject.AddComponent<AudioSource>();
+        disparador._canionSecundario = Hijo("CanionSecundario", jugador.transform, new Vector3(-0.5f, 0, 1));
+        disparador._canionSecundario.gameObject.AddComponent<AudioSource>();
+        disparador._target = Hijo("Target", ojos, new Vector3(0, 0, 30));
+        disparador._velocidadAtaquePrimario = 0.5f;
+        disparador._velocidadAtaqueSecundario = 0.2f;
+        manos = new GameObject("Manos").AddComponent<Animator>();
+        referencias._animatorManos = manos;
+        mira = new GameObject("Mira").AddComponent<Crosshair3D>();
+        mira.gameObject.AddComponent<MeshRenderer>();
+        mira.cameraController = ojos.GetComponent<Camera>();
+        mira.mode = Crosshair3D.CrosshairMode.DynamicObjects;
+        mira.fixedDepth = 30;
+        mira._layerMask = 1 << CapaEnemigo;
+        mira._miraApuntado = new GameObject("MiraApuntado").AddComponent<MiraApuntado>();
+        mira._miraApuntado._miraApuntadoMat = new Material("MiraApuntado");
+        referencias._mira = mira;
+    }
+
+    // Una torreta: un iDamageable con su collider en la capa de enemigos.
+    public static Torreta Torreta(Vector3 posicion, RuntimeAnimatorController controlador = null)
+    {
+        GameObject go = new GameObject("Torreta");
+        go.layer = CapaEnemigo;
+        go.transform.position = posicion;
+        go.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+        go.AddComponent<Animator>().runtimeAnimatorController = controlador;
+        go.AddComponent<Apuntable>()._offset = Vector3.up;
+        Torreta torreta = go.AddComponent<Torreta>();
+        torreta._vida = 1000;
+        torreta._distanciaAlPlayer = 50;
+        torreta._velocidadAtaque = 1;
+        torreta._rotador = Hijo("Rotador", go.transform, Vector3.up);
+        torreta._canion1 = Hijo("Canion1", torreta._rotador, new Vector3(1, 0, -1));
+        torreta._canion2 = Hijo("Canion2", torreta._rotador, new Vector3(-1, 0, -1));
+        return torreta;
     }
 
     // El instructor del tutorial y sus locuciones (los clips vienen de SmartLocalization).

@@ -11,6 +11,7 @@ namespace UnityEngine
         {
             public string nombre, tag, siguiente;
             public float duracion;
+            public Vector3 movimiento;
             public List<(float, string)> eventos = new List<(float, string)>();
         }
         internal class Transicion
@@ -22,9 +23,10 @@ namespace UnityEngine
         internal readonly List<Transicion> _transiciones = new List<Transicion>();
 
         // The first state added is the entry state. next: the state that follows when it ends; null loops.
-        public RuntimeAnimatorController State(string name, float length = 1, string next = null, string tag = "")
+        // rootMotion: the animation's root motion, in metres a second in the object's own axes.
+        public RuntimeAnimatorController State(string name, float length = 1, string next = null, string tag = "", Vector3 rootMotion = default(Vector3))
         {
-            _estados.Add(new Estado { nombre = name, duracion = length, siguiente = next, tag = tag });
+            _estados.Add(new Estado { nombre = name, duracion = length, siguiente = next, tag = tag, movimiento = rootMotion });
             return this;
         }
         // An animation event: the method is sent with SendMessage when the state reaches that normalized time.
@@ -115,6 +117,7 @@ namespace UnityEngine
                 Entrar(t.hacia);
                 break;
             }
+            if (_estado.movimiento != Vector3.zero) transform.position += transform.rotation * _estado.movimiento * Time.deltaTime;
             float antes = _tiempoNormalizado;
             _tiempoNormalizado += Time.deltaTime / _estado.duracion;
             RuntimeAnimatorController.Estado actual = _estado;

@@ -93,6 +93,12 @@ namespace UnityEngine
             return go;
         }
 
+        // The live scene objects of that name.
+        public static IEnumerable<GameObject> Objects(string name)
+        {
+            return _objetos.FindAll(go => !go._destruido && !go.EsPrefab && go.name == name);
+        }
+
         // Input, pressed and released by the host; Down/Up last for the next frame only.
         public static void PressKey(KeyCode key) { Input.Pulsar("key:" + key); }
         public static void ReleaseKey(KeyCode key) { Input.Soltar("key:" + key); }
