@@ -34,6 +34,6 @@ public abstract class PruebaMotor : IDisposable
             go.transform.parent = padre;
             go.transform.localPosition = Vector3.zero;
         }
-        return go.AddComponent<T>();
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 }
