@@ -173,9 +173,14 @@ public class Mundo
         return torreta;
     }
 
-    // El instructor del tutorial y sus locuciones (los clips vienen de SmartLocalization).
-    public void CrearInstructor(RuntimeAnimatorController controlador = null)
+    // El instructor del tutorial y sus locuciones (los clips vienen de SmartLocalization). Su
+    // controlador: llega, locuta (OnLocutando) y al terminar o saltarla arranca (OnArrancando).
+    public void CrearInstructor()
     {
+        RuntimeAnimatorController controlador = new RuntimeAnimatorController().State("Idle")
+            .State("Locucion", 2, "Arrancar", "Locucion").Event("Locucion", 0.05f, "OnLocutando")
+            .State("Arrancar", 0.5f, "Idle").Event("Arrancar", 0.5f, "OnArrancando")
+            .OnTrigger("Locutar", "Locucion").OnTrigger("TerminarLocucion", "Arrancar");
         locuciones = new GameObject("ListaLocuciones").AddComponent<ListaLocuciones>();
         locuciones._locuciones = new AudioClip[10];
         locuciones._fracasos = new AudioClip[3];
@@ -186,6 +191,10 @@ public class Mundo
         go.AddComponent<MeshRenderer>();
         instructor = go.AddComponent<InstructorTutorial>();
         instructor._mensajeSkip = new GameObject("Skip");
+        instructor._mensajeSkip.AddComponent<HideSkipMsg>();
+        instructor._OffsetFromPlayerEnter = new Vector3(1, 0, 3);
+        instructor._OffsetFromPlayerExit = new Vector3(10, 0, 20);
+        instructor._velocidadMS = 20;
         referencias._instructor = instructor;
     }
 
@@ -197,6 +206,7 @@ public class Mundo
         mision._posicionInicial.position = inicio;
         mision._fracasoTexto = new GameObject("Fracaso" + nombre).AddComponent<UnityEngine.UI.Image>();
         mision._fracasoTexto.enabled = false;
+        instructor._mision = mision;
         return mision;
     }
 }

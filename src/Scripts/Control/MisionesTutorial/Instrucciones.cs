@@ -8,6 +8,10 @@ public class Instrucciones : MonoBehaviour {
     public int _ventanaActual;
     public float _tiempoVentana = 10;
 
+    void Start() {
+        StartCoroutine(RecorrerVentanas());
+    }
+
     public IEnumerator RecorrerVentanas() {
         _ventanaActual = 0;
         Mostrar(_ventanas[_ventanaActual]);

@@ -96,5 +96,9 @@ public class Mision : MonoBehaviour {
 
     public virtual void Iniciar() {
         _player.ModificarVelocidad(_velocidad);
+        Aro primerAro = GetComponentInChildren<Aro>();
+        if (primerAro != null) {
+            primerAro.Iniciar();
+        }
     }
 }
