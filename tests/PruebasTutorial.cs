@@ -24,15 +24,6 @@ public class PruebasTutorial : PruebaMotor
         return mision;
     }
 
-    static BoxCollider Meta(Component mision, float z)
-    {
-        BoxCollider meta = mision.gameObject.AddComponent<BoxCollider>();
-        meta.isTrigger = true;
-        meta.center = new Vector3(0, 50, z);
-        meta.size = new Vector3(20, 20, 1);
-        return meta;
-    }
-
     [Fact]
     public void J13_Instructor()
     {
@@ -101,5 +92,220 @@ public class PruebasTutorial : PruebaMotor
         Assert.Equal(PlayerControl.ControlMode.NoControl, _m.jugador.GetModo());
         Engine.StepSeconds(1);
         Assert.Equal(PlayerControl.ControlMode.Combate, _m.jugador.GetModo());
+    }
+}
+
+public class PruebasMisiones : PruebaMotor
+{
+    Mundo _m;
+    CuentaAtras _siguiente;
+
+    T Montar<T>(System.Action<T> preparar) where T : Mision
+    {
+        T mision = null;
+        Engine.Build(() =>
+        {
+            _m = Mundo.Crear(true);
+            _m.jugador._mode = PlayerControl.ControlMode.NoControl;
+            _m.ojos.localEulerAngles = new Vector3(0, 5, 0);
+            _m.CrearInstructor();
+            _siguiente = _m.CrearMision<CuentaAtras>("Siguiente", Vector3.zero);
+            _siguiente._ordenLocucion = 2;
+            mision = _m.CrearMision<T>("Mision", new Vector3(0, 50, -10));
+            mision._velocidad = 50;
+            mision._siguienteMision = _siguiente;
+            preparar(mision);
+        });
+        Engine.Step();
+        return mision;
+    }
+
+    static BoxCollider Meta(Component mision, float z)
+    {
+        BoxCollider meta = mision.gameObject.AddComponent<BoxCollider>();
+        meta.isTrigger = true;
+        meta.center = new Vector3(0, 50, z);
+        meta.size = new Vector3(20, 20, 1);
+        return meta;
+    }
+
+    static BoxCollider Zona(Transform padre, Vector3 posicion, float ancho = 20)
+    {
+        BoxCollider zona = Crear<BoxCollider>("Zona", padre);
+        zona.transform.position = posicion;
+        zona.isTrigger = true;
+        zona.size = new Vector3(ancho, ancho, 1);
+        zona.gameObject.AddComponent<MeshRenderer>();
+        return zona;
+    }
+
+    [Fact]
+    public void J14_CuentaAtras()
+    {
+        CompuertaTuto compuerta = null;
+        CuentaAtras mision = Montar<CuentaAtras>(m =>
+        {
+            m._tiempoLimite = 3;
+            m._text = Crear<TextMesh>("Texto");
+            Meta(m, 15);
+            compuerta = Crear<CompuertaTuto>("Compuerta");
+            compuerta.gameObject.AddComponent<Animator>().runtimeAnimatorController =
+                new RuntimeAnimatorController().State("Abierta").State("Cerrada").OnTrigger("Cerrar", "Cerrada");
+            compuerta.gameObject.AddComponent<AudioSource>().clip = AudioClip.Create("Cierre", 44100, 1, 44100, false);
+            m._compuertaTrasera = compuerta;
+        });
+        mision.Iniciar();
+        Assert.Equal("003", mision._text.text);
+        Engine.StepSeconds(2.5f);
+
+        // Llegar a la meta a tiempo: la siguiente instruccion y la compuerta se cierra
+        Assert.False(mision.enabled);
+        Assert.Equal("", mision._text.text);
+        Assert.Equal(_siguiente, _m.instructor._mision);
+        Assert.Equal("Locucion02_en", _m.instructor.GetComponent<AudioSource>().clip.name);
+        Assert.True(compuerta.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Cerrada"));
+        Assert.True(compuerta.GetComponent<AudioSource>().isPlaying);
+
+        // Sin tiempo: sin control, locucion de fracaso, fundido, vuelta al inicio, imagen de fracaso 4 s
+        _siguiente._tiempoLimite = 1;
+        _siguiente.Iniciar();
+        Engine.StepSeconds(1.1f);
+        Assert.Equal(PlayerControl.ControlMode.NoControl, _m.jugador.GetModo());
+        Assert.StartsWith("Locucion1", _m.instructor._locucionAudioSource.clip.name);
+        Assert.True(_m.fundido.IsFading);
+        Engine.StepSeconds(0.3f);
+        Assert.True(Vector3.Distance(_m.jugador.transform.position, _siguiente._posicionInicial.position) < 0.1f);
+        Assert.True(_siguiente._fracasoTexto.enabled);
+        Engine.StepSeconds(4);
+        Assert.False(_siguiente._fracasoTexto.enabled);
+        Engine.StepSeconds(1);
+        Assert.Equal("Locucion01_en", _m.instructor.GetComponent<AudioSource>().clip.name);
+        Assert.True(_m.instructor.GetComponent<Renderer>().enabled);
+    }
+
+    [Fact]
+    public void J14_Aros()
+    {
+        Aro primero = null, segundo = null;
+        CuentaAtras mision = Montar<CuentaAtras>(m =>
+        {
+            m._tiempoLimite = 30;
+            GameObject efecto = Engine.Prefab("Cruzado");
+            primero = Zona(m.transform, new Vector3(0, 50, 10)).gameObject.AddComponent<Aro>();
+            segundo = Zona(m.transform, new Vector3(0, 50, 25)).gameObject.AddComponent<Aro>();
+            primero._nextAro = segundo;
+            primero._tiempoLimite = 0.5f;
+            segundo._tiempoLimite = 3;
+            primero._efectoCruzado = segundo._efectoCruzado = efecto;
+            Crear<TextMesh>("Tiempo", primero.transform);
+        });
+        mision.Iniciar();
+        Engine.StepSeconds(0.3f);
+        Assert.Equal("0,20", primero.GetComponentInChildren<TextMesh>().text.Replace(".", ","));
+
+        // Un aro pasado de tiempo hace fracasar la mision
+        Engine.StepSeconds(0.5f);
+        Assert.Equal(PlayerControl.ControlMode.NoControl, _m.jugador.GetModo());
+        Assert.Equal("", primero.GetComponentInChildren<TextMesh>().text);
+
+        // La mision vuelve a empezar tras la instruccion; los aros en orden y a tiempo la superan
+        primero._tiempoLimite = 3;
+        Engine.StepSeconds(12);
+        Assert.Equal(2, Engine.Objects("Cruzado(Clone)").Count());
+        Assert.False(primero.GetComponent<Renderer>().enabled);
+        Assert.Equal(_siguiente, _m.instructor._mision);
+        Assert.True(mision._misionSuperada);
+    }
+
+    [Fact]
+    public void J15_Monedas()
+    {
+        Moneda[] monedas = null;
+        BoxCollider meta = null;
+        MisionCogerMonedas mision = Montar<MisionCogerMonedas>(m =>
+        {
+            m._monedasParaSuperar = 2;
+            m._text = Crear<TextMesh>("Texto");
+            meta = Meta(m, 30);
+            monedas = new[] { new Vector3(0, 50, 5), new Vector3(30, 50, 12), new Vector3(-30, 50, 12) }.Select(p =>
+            {
+                SphereCollider esfera = Crear<SphereCollider>("Moneda", m.transform);
+                esfera.transform.position = p;
+                esfera.isTrigger = true;
+                esfera.gameObject.AddComponent<MeshRenderer>();
+                return esfera.gameObject.AddComponent<Moneda>();
+            }).ToArray();
+        });
+        mision.Iniciar();
+        Assert.Equal("0/2", mision._text.text);
+        Engine.StepSeconds(1.5f);
+        Assert.Equal("1/2", mision._text.text);
+        Assert.False(monedas[0].GetComponent<Renderer>().enabled);
+
+        // Con pocas monedas la meta la hace fracasar y las monedas vuelven
+        Engine.StepSeconds(1.5f);
+        Assert.Equal("0/2", mision._text.text);
+        Assert.True(monedas[0].GetComponent<Renderer>().enabled);
+        Assert.Equal(PlayerControl.ControlMode.NoControl, _m.jugador.GetModo());
+
+        // Con suficientes, la supera
+        monedas[1].transform.position = new Vector3(0, 50, 12);
+        Engine.StepSeconds(12);
+        Assert.Equal("", mision._text.text);
+        Assert.Equal(_siguiente, _m.instructor._mision);
+    }
+
+    [Fact]
+    public void J16_Dianas()
+    {
+        DronEntrenamiento01DianaTutorial fija = null, movil = null;
+        Diana diana = null;
+        MisionDianas mision = Montar<MisionDianas>(m =>
+        {
+            m._dianasObjetivo = 2;
+            m._tiempoLimite = 2;
+            m._text = Crear<TextMesh>("Texto");
+            m._shotMsg = new GameObject("Dispara");
+            m._shotMsg.SetActive(false);
+            DronEntrenamiento01DianaTutorial[] drones = new[] { new Vector3(5, 50, 40), new Vector3(-5, 50, 40) }.Select(p =>
+            {
+                DronEntrenamiento01DianaTutorial d = Crear<DronEntrenamiento01DianaTutorial>("DianaDron", m.transform);
+                d.transform.position = p;
+                d.gameObject.AddComponent<Animator>();
+                return d;
+            }).ToArray();
+            fija = drones[0];
+            movil = drones[1];
+            movil._posicionDestino = Crear<Transform>("Destino");
+            movil._posicionDestino.position = new Vector3(-5, 60, 40);
+            diana = Crear<Diana>("Diana", m.transform);
+            diana.gameObject.AddComponent<MeshRenderer>();
+            diana.gameObject.AddComponent<BoxCollider>();
+        });
+        fija.RecibeDamage(10, Vector3.zero);
+        Engine.StepSeconds(0.5f);
+        Assert.Equal(new Vector3(5, 50, 40), fija.transform.position);
+        Assert.InRange(movil.transform.position.y, 54, 56);
+        Engine.StepSeconds(1.5f);
+        Assert.True(movil.transform.position.y < 58);
+
+        mision.Iniciar();
+        Assert.Equal("0/2", mision._text.text);
+        Assert.True(mision._shotMsg.activeSelf);
+        fija.RecibeDamage(10, Vector3.zero);
+        diana.RecibeDamage(10, Vector3.zero);
+        Assert.Equal("2/2", mision._text.text);
+        Assert.False(diana.GetComponent<Renderer>().enabled);
+        Engine.StepSeconds(1);
+        Assert.True(fija.transform.position.y < 49);
+
+        // Se acaba el tiempo: fracaso, las dianas vuelven y ya no se rompen
+        Engine.StepSeconds(1.1f);
+        Assert.Equal("", mision._text.text);
+        Assert.False(mision._shotMsg.activeSelf);
+        Assert.Equal(new Vector3(5, 50, 40), fija.transform.position);
+        fija.RecibeDamage(10, Vector3.zero);
+        Engine.Step();
+        Assert.Equal(new Vector3(5, 50, 40), fija.transform.position);
     }
 }
