@@ -308,4 +308,66 @@ public class PruebasMisiones : PruebaMotor
         Engine.Step();
         Assert.Equal(new Vector3(5, 50, 40), fija.transform.position);
     }
+
+    static void Coche(Transform grupo, Mision mision)
+    {
+        BoxCollider caja = Crear<BoxCollider>("Coche", grupo);
+        caja.isTrigger = true;
+        caja.size = new Vector3(4, 4, 4);
+        caja.gameObject.AddComponent<AudioSource>().clip = AudioClip.Create("Motor", 44100, 1, 44100, false);
+        caja.gameObject.AddComponent<CocheDeGrupo>()._rangoDeVelocidadKMH = new Vector2(50, 60);
+        caja.gameObject.AddComponent<Coche>()._mision = mision;
+    }
+
+    [Fact]
+    public void J17_Coches()
+    {
+        Vehiculos grupo = null;
+        BoxCollider meta = null;
+        MisionCoches mision = Montar<MisionCoches>(m =>
+        {
+            _m.jugador._perdidaEnergia = 0;
+            meta = Meta(m, 200);
+            grupo = Crear<Vehiculos>("Grupo", m.transform);
+            grupo.transform.position = new Vector3(0, 50, 60);
+            grupo.transform.eulerAngles = new Vector3(0, 180, 0);
+            grupo.enabled = false;
+            Coche(grupo.transform, m);
+            GameObject prefab = Engine.Prefab("GrupoUnido");
+            Vehiculos unido = prefab.AddComponent<Vehiculos>();
+            unido._vehiculosUnidos = grupo;
+            unido._distanciaParaArrancar = -1000;
+            Coche(prefab.transform, m);
+            InstanciarGruposCoche instanciador = Crear<InstanciarGruposCoche>("Grupos");
+            instanciador._grupoDeCoches = prefab;
+            Transform posicion = Crear<Transform>("Posicion", instanciador.transform);
+            posicion.position = new Vector3(40, 50, 100);
+            posicion.eulerAngles = new Vector3(0, 180, 0);
+        });
+        Vehiculos unidoEnEscena = Engine.Objects("GrupoUnido(Clone)").Single().GetComponent<Vehiculos>();
+        mision.Iniciar();
+        Assert.Equal(25, _m.jugador._Energia);
+        Engine.StepSeconds(0.5f);
+        Assert.Equal(new Vector3(0, 50, 60), grupo.transform.position);
+
+        // Los coches arrancan al acercarse el jugador, el grupo unido con ellos
+        Engine.StepSeconds(1.5f);
+        Assert.True(grupo._arrancado && unidoEnEscena._arrancado);
+        Assert.True(grupo.transform.position.z < 55 && unidoEnEscena.transform.position.z < 100);
+        Assert.True(grupo.GetComponentInChildren<AudioSource>().isPlaying);
+
+        // Un coche que toca al jugador hace fracasar la mision y los coches vuelven
+        Engine.StepSeconds(1.5f);
+        Assert.Equal(PlayerControl.ControlMode.NoControl, _m.jugador.GetModo());
+        Assert.Equal(new Vector3(0, 50, 60), grupo.transform.position);
+        Assert.False(grupo.enabled || grupo._arrancado || unidoEnEscena._arrancado);
+
+        // Superarla devuelve la energia y quita la mision
+        meta.center = new Vector3(0, 50, 5);
+        Engine.StepSeconds(11);
+        Assert.Equal(1000, _m.jugador._Energia);
+        Assert.False(mision.enabled);
+        Engine.StepSeconds(5);
+        Assert.False(mision);
+    }
 }
