@@ -23,7 +23,7 @@ public abstract class PruebaMotor : IDisposable
     // Ningun script lanzo una excepcion durante la prueba.
     public void Dispose()
     {
-        Assert.Empty(Engine.Exceptions);
+        Assert.True(Engine.Exceptions.Count == 0, Engine.Exceptions.Count > 0 ? Engine.Exceptions[0].ToString() : "");
     }
 
     protected static T Crear<T>(string nombre, Transform padre = null) where T : Component

@@ -173,6 +173,42 @@ public class Mundo
         return torreta;
     }
 
+    // La ruta sin fin: dos bloques que se encadenan, el ManagerDificultad y el compañero que la sigue.
+    public CintaTransportadoraBifurcacion CrearRuta(bool alInicio)
+    {
+        new GameObject("ManagerDificultad").AddComponent<ManagerDificultad>()._distanciasDificultad = new float[] { 100, 200 };
+        StatePatternCompi compi = new GameObject("Compi").AddComponent<StatePatternCompi>();
+        compi._animator = compi.gameObject.AddComponent<Animator>();
+        compi._playerControl = jugador;
+        compi._velocidadGiro = 5;
+        compi._distanciaInicioGiro = 3;
+        compi._nextTarget = new GameObject("Parada").AddComponent<RutaTarget>();
+        compi._nextTarget._tipo = RutaTarget.TipoTarget.Parada;
+        BloqueSimple a = Bloque<BloqueSimple>("BloqueA"), b = Bloque<BloqueSimple>("BloqueB");
+        a._posiblesBloques = new BloquePadre[] { b };
+        b._posiblesBloques = new BloquePadre[] { a };
+        a._probabilidades = b._probabilidades = new float[] { 1 };
+        CintaTransportadoraBifurcacion cinta = new GameObject("Cinta").AddComponent<CintaTransportadoraBifurcacion>();
+        cinta._BloquesIniciales = new BloquePadre[] { a };
+        cinta._player = jugador.gameObject;
+        cinta._compi = compi;
+        cinta._numeroBloques = 3;
+        cinta._crearAlInicio = alInicio;
+        return cinta;
+    }
+
+    // Un bloque de 50 m con su punto siguiente y su ruta para el compañero.
+    public static T Bloque<T>(string nombre) where T : BloquePadre
+    {
+        GameObject go = Engine.Prefab(nombre);
+        T bloque = go.AddComponent<T>();
+        bloque._nextPoint = Hijo("Next", go.transform, new Vector3(0, 0, 50));
+        bloque._primerRuta = Hijo("Ruta0", go.transform, new Vector3(0, 50, 0)).gameObject.AddComponent<RutaTarget>();
+        bloque._ultimoRuta = Hijo("Ruta1", go.transform, new Vector3(0, 50, 50)).gameObject.AddComponent<RutaTarget>();
+        bloque._primerRuta._nextTarget = bloque._ultimoRuta;
+        return bloque;
+    }
+
     // El instructor del tutorial y sus locuciones (los clips vienen de SmartLocalization). Su
     // controlador: llega, locuta (OnLocutando) y al terminar o saltarla arranca (OnArrancando).
     public void CrearInstructor()

@@ -370,4 +370,61 @@ public class PruebasMisiones : PruebaMotor
         Engine.StepSeconds(5);
         Assert.False(mision);
     }
+
+    [Fact]
+    public void J18_ControlDeCombateYPruebaFinal()
+    {
+        CintaTransportadoraBifurcacion ruta = null;
+        MisionControlCombate combate = null;
+        EsferaTutorial esfera = null;
+        Bomb bomba = null;
+        Engine.RegisterScene("LoadingScreen", () => { });
+        MisionUltima mision = Montar<MisionUltima>(m =>
+        {
+            ruta = _m.CrearRuta(false);
+            m._creadorBloquesRandom = ruta;
+            m._tiempoLimite = 3;
+            m._energiaInicial = 1000;
+            m._exitoTexto = Crear<UnityEngine.UI.Image>("Exito");
+            m._exitoTexto.enabled = false;
+            bomba = Zona(m.transform, new Vector3(0, 50, 15)).gameObject.AddComponent<Bomb>();
+            esfera = Crear<EsferaTutorial>("Esfera");
+            esfera.gameObject.AddComponent<MeshRenderer>();
+            esfera.Fracaso = m._fracasoTexto;
+            esfera.Exito = m._exitoTexto;
+            combate = _m.CrearMision<MisionControlCombate>("Combate", Vector3.zero);
+            _m.instructor._mision = m;
+        });
+        combate.Iniciar();
+        Engine.Step();
+        Assert.Equal(PlayerControl.ControlMode.Combate, _m.jugador.GetModo());
+
+        // La prueba final: la ruta aleatoria empieza y la energia baja
+        _m.niebla._FogStart = 99;
+        mision.Iniciar();
+        Assert.Equal(3, ruta.transform.childCount);
+        Engine.StepSeconds(1);
+        Assert.Equal(1000 - 25, _m.jugador._Energia, 0);
+        Assert.False(esfera.GetComponent<Renderer>().enabled);
+
+        // La bomba la hace fracasar: niebla, ruta y energia vuelven
+        Engine.StepSeconds(1.5f);
+        Assert.Equal(PlayerControl.ControlMode.NoControl, _m.jugador.GetModo());
+        Assert.Equal(1000, _m.jugador._Energia);
+        Assert.Equal(0, _m.jugador._perdidaEnergia);
+        Assert.Equal(10, _m.niebla._FogStart);
+        Assert.True(esfera.GetComponent<Renderer>().enabled);
+        Engine.StepSeconds(1);
+        Assert.Equal(0, ruta.transform.childCount);
+
+        // Sobrevivir el tiempo la supera: se guarda, se muestra el exito y se carga el menu
+        Object.Destroy(bomba.gameObject);
+        Engine.StepSeconds(10.7f);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutoTerminado"));
+        Assert.True(mision._exitoTexto.enabled && esfera.GetComponent<Renderer>().enabled);
+        Assert.Equal("Locucion12_en", _m.instructor._locucionAudioSource.clip.name);
+        Engine.StepSeconds(4);
+        Assert.Equal("LoadingScreen", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("Menu", LoadingManager._escenaACargar);
+    }
 }
