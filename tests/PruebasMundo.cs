@@ -114,4 +114,144 @@ public class PruebasMundo : PruebaMotor
         Engine.StepSeconds(4);
         Assert.Equal(new[] { 50f, 100, 150 }, cinta.transform.Cast<Transform>().Select(h => h.position.z));
     }
+
+    static Obstaculo Obstaculo(string nombre, params Vector3[] ocupacion)
+    {
+        Obstaculo o = Engine.Prefab(nombre).AddComponent<Obstaculo>();
+        o.ocupacion = ocupacion.ToList();
+        return o;
+    }
+
+    [Fact]
+    public void J20_Obstaculos()
+    {
+        MatrizGeneracionAleatoria matriz = null;
+        GeneradorSinOcupacion siempre = null, nunca = null;
+        GeneradorIntermitente intermitente = null;
+        Obstaculo conEsferas = null;
+        Engine.Build(() =>
+        {
+            Mundo m = Mundo.Crear();
+            m.jugador._mode = PlayerControl.ControlMode.NoControl;
+            Crear<ManagerDificultad>("ManagerDificultad")._distanciasDificultad = new float[] { 100 };
+            Obstaculo largo = Obstaculo("Largo", Vector3.zero, Vector3.right), corto = Obstaculo("Corto", Vector3.zero);
+            matriz = Crear<MatrizGeneracionAleatoria>("Matriz");
+            matriz._dimensiones = new Vector3(3, 1, 3);
+            matriz._dimensionesEscala = new Vector3(2, 2, 2);
+            for (int i = 0; i < 5; i++)
+            {
+                IGenerador g = i < 4 ? Crear<GeneradorObstaculoEnEspacio>("Espacio", matriz.transform) : Crear<GeneradorObstaculoEnPuntoConcreto>("Punto", matriz.transform);
+                g._posiblesElementos = new[] { largo, corto };
+                g._probabilidades = new float[] { 1, 0 };
+                g._multiprobabilidades = new[] { new ElementoProbabilidad(new float[] { 1, 0 }), new ElementoProbabilidad(new float[] { 0, 1 }) };
+                if (g is GeneradorObstaculoEnEspacio) ((GeneradorObstaculoEnEspacio)g)._limiteMaxRango = new Vector3(1, 0, 2);
+            }
+            Transform[] elementos = { corto.transform };
+            siempre = Crear<GeneradorSinOcupacion>("Siempre");
+            nunca = Crear<GeneradorSinOcupacion>("Nunca");
+            intermitente = Crear<GeneradorIntermitente>("Intermitente");
+            intermitente.transform.position = new Vector3(0, 50, 100);
+            intermitente._distanciaInicio = 50;
+            intermitente._tiempoEntreGeneraciones = new Vector2(0.5f, 0.5f);
+            foreach (GeneradorSinOcupacion g in new[] { siempre, nunca, intermitente })
+            {
+                g._posiblesElementos = elementos;
+                g._probabilidades = new float[] { 1 };
+            }
+            nunca._probabilidadDeHueco = 100;
+            conEsferas = Crear<Obstaculo>("ConEsferas");
+            conEsferas.ocupacion = new System.Collections.Generic.List<Vector3> { Vector3.zero };
+            CreadorMatrizOcupacion creador = conEsferas.gameObject.AddComponent<CreadorMatrizOcupacion>();
+            creador._dimensionesMax = Vector3.right;
+            creador._dimensionesEscala = Vector3.one;
+            creador._esferaOcupacion = Engine.Prefab("Esfera").AddComponent<EsferaOcupacion>();
+            creador._esferaOcupacion.gameObject.AddComponent<MeshRenderer>();
+        });
+        Engine.Step(3);
+
+        // Cada generador pone el obstaculo elegido por peso donde cabe, marcando sus celdas, sin solaparse
+        Obstaculo[] puestos = matriz.GetComponentsInChildren<Obstaculo>();
+        Assert.InRange(puestos.Length, 2, 3);
+        Assert.All(puestos, o => Assert.Equal("Largo(Clone)", o.name));
+        int marcadas = 0;
+        foreach (bool celda in matriz._matrizOcupacion) if (celda) marcadas++;
+        Assert.Equal(2 * puestos.Length, marcadas);
+        Assert.Equal(puestos.Length, puestos.Select(o => o.transform.position.z).Distinct().Count());
+
+        Assert.Equal(1, siempre.transform.childCount);
+        Assert.Equal(0, nunca.transform.childCount);
+        Assert.Equal(0, intermitente.transform.childCount);
+        ManagerReferencias.instance._playerControl.transform.position = new Vector3(0, 50, 60);
+        Engine.StepSeconds(1.2f);
+        Assert.Equal(3, intermitente.transform.childCount);
+
+        // Las esferas de ocupacion editan las celdas del obstaculo
+        EsferaOcupacion[] esferas = conEsferas.GetComponentsInChildren<EsferaOcupacion>();
+        Assert.Equal(new[] { true, false }, esferas.Select(e => e._seleccionada));
+        Assert.Equal(Color.green, esferas[0].GetComponent<Renderer>().material.color);
+        esferas[0]._seleccionada = false;
+        esferas[1]._seleccionada = true;
+        Engine.Step();
+        Assert.Equal(new[] { Vector3.right }, conEsferas.ocupacion);
+        Assert.Equal(Color.red, esferas[0].GetComponent<Renderer>().material.color);
+    }
+
+    [Fact]
+    public void J22_VisibilidadPorDistanciaYLOD()
+    {
+        Mundo m = null;
+        DesactivaLejano lejano = null;
+        LOD lod = null;
+        LODParaSkinned skinned = null;
+        LODParaSkinned2 skinned2 = null;
+        Mesh[] mallas = { new Mesh(), new Mesh(), new Mesh() };
+        Engine.Build(() =>
+        {
+            m = Mundo.Crear();
+            m.jugador._mode = PlayerControl.ControlMode.NoControl;
+            lejano = Crear<DesactivaLejano>("Lejano");
+            lejano.transform.position = new Vector3(0, 50, 200);
+            lejano._distancia = 50;
+            foreach (string n in new[] { "Roca", "Default", "Dummy" })
+                Crear<MeshRenderer>(n == "Dummy" ? "Dummy" : "Pieza", lejano.transform).sharedMaterial = new Material(n);
+            lod = Crear<LOD>("LOD");
+            lod.gameObject.AddComponent<MeshFilter>();
+            skinned = Crear<LODParaSkinned>("Skinned");
+            skinned.gameObject.AddComponent<SkinnedMeshRenderer>();
+            skinned2 = Crear<LODParaSkinned2>("Skinned2");
+            Crear<SkinnedMeshRenderer>("Malla", skinned2.transform);
+            Crear<Transform>("Hueso", skinned2.transform);
+            skinned2._mallas = mallas.Select(malla =>
+            {
+                SkinnedMeshRenderer r = Crear<SkinnedMeshRenderer>("Nivel");
+                r.sharedMesh = malla;
+                r.bones = new[] { Crear<Transform>("Hueso") };
+                return r;
+            }).ToArray();
+            lod._mallas = skinned._mallas = mallas;
+            lod._distancias = skinned._distancias = skinned2._distancias = new float[] { 20, 60, 100 };
+            lod.transform.position = skinned.transform.position = skinned2.transform.position = new Vector3(0, 50, 80);
+        });
+        Engine.Step(2);
+        Assert.All(lejano.GetComponentsInChildren<Renderer>(), r => Assert.False(r.enabled));
+        Assert.Equal(mallas[0], skinned.GetComponent<SkinnedMeshRenderer>().sharedMesh);
+        Assert.False(lod.enabled || skinned.enabled);
+        Assert.Equal(mallas[2], skinned2.GetComponentInChildren<SkinnedMeshRenderer>().sharedMesh);
+        Assert.Equal(skinned2.transform.Find("Hueso"), skinned2.GetComponentInChildren<SkinnedMeshRenderer>().bones[0]);
+
+        lod.SetEnabled(true);
+        skinned.SetEnabled(true);
+        Engine.Step();
+        Assert.Equal(mallas[2], lod.GetComponent<MeshFilter>().sharedMesh);
+        Assert.Equal(mallas[2], skinned.GetComponent<SkinnedMeshRenderer>().sharedMesh);
+
+        m.jugador.transform.position = new Vector3(0, 50, 165);
+        Engine.Step();
+        Assert.Equal(new[] { true, false, false }, lejano.GetComponentsInChildren<Renderer>().Select(r => r.enabled));
+        Assert.Equal(mallas[0], lod.GetComponent<MeshFilter>().sharedMesh);
+        Assert.False(lod.enabled);
+        m.jugador.transform.position = new Vector3(0, 50, 100);
+        Engine.Step();
+        Assert.False(lejano.GetComponentInChildren<Renderer>().enabled);
+    }
 }
