@@ -336,6 +336,7 @@ namespace UnityEngine
             }
             _escenaActiva = nombre;
             Build(constructor);
+            ProcesarDestrucciones();
             SceneManager.AvisarCarga(nombre);
         }
     }

@@ -157,7 +157,12 @@ namespace UnityEngine.SceneManagement
 
         internal static void AvisarCarga(string nombre)
         {
-            sceneLoaded?.Invoke(new Scene { name = nombre }, LoadSceneMode.Single);
+            if (sceneLoaded == null) return;
+            foreach (Action<Scene, LoadSceneMode> manejador in sceneLoaded.GetInvocationList())
+            {
+                try { manejador(new Scene { name = nombre }, LoadSceneMode.Single); }
+                catch (Exception e) { Engine.RegistrarExcepcion(e); }
+            }
         }
         internal static void LimpiarEventos() { sceneLoaded = null; }
     }
