@@ -120,4 +120,110 @@ public class PruebasMenus : PruebaMotor
         Engine.StepSeconds(3.2f);
         Assert.Equal("Mision1", SceneManager.GetActiveScene().name);
     }
+
+    [Fact]
+    public void J26_PunteroVRYDeslizamientos()
+    {
+        Mundo m = null;
+        VRInteractiveItem item = null;
+        MenuButtonSound sonido = null;
+        Engine.Build(() =>
+        {
+            m = Mundo.Crear();
+            m.jugador._mode = PlayerControl.ControlMode.Combate;
+            ControlMenu control = Crear<ControlMenu>("ControlMenu");
+            control.controllerPivot = new GameObject("Pivot");
+            Campo(control, "m_VrInput", m.vrInput);
+            item = Crear<BoxCollider>("Boton").gameObject.AddComponent<VRInteractiveItem>();
+            item.transform.position = new Vector3(0, 0, 10);
+            sonido = item.gameObject.AddComponent<MenuButtonSound>();
+            sonido._interactiveItem = item;
+            sonido._audioSourceOver = Crear<AudioSource>("Over");
+            sonido._audioSourceClick = Crear<AudioSource>("Click");
+            sonido._audioSourceOver.clip = sonido._audioSourceClick.clip = AudioClip.Create("Beep", 44100, 1, 44100, false);
+        });
+        int clicks = 0;
+        item.OnClick += () => clicks++;
+        Engine.SetDaydream(true, Quaternion.identity);
+        Engine.Step(2);
+        Assert.True(item.IsOver && sonido._audioSourceOver.isPlaying);
+        Engine.PressMouse(0);
+        Engine.Step();
+        Engine.ReleaseMouse(0);
+        Engine.Step();
+        Assert.Equal(1, clicks);
+        Assert.True(sonido._audioSourceClick.isPlaying);
+        Engine.SetDaydream(true, Quaternion.Euler(0, 90, 0));
+        Engine.Step();
+        Assert.False(item.IsOver);
+        item._disabledEvents = true;
+        item.Click();
+        Assert.Equal(1, clicks);
+
+        // Deslizar a la derecha frena el vuelo de combate; a la izquierda lo suelta; en el touchpad, hacia arriba
+        float z = m.jugador.transform.position.z;
+        Engine.PressMouse(0);
+        Engine.Step();
+        Engine.SetMousePosition(new Vector3(1, 0, 0));
+        Engine.ReleaseMouse(0);
+        Engine.StepSeconds(1);
+        Assert.InRange(m.jugador.transform.position.z - z, 1, 3);
+        Engine.PressMouse(0);
+        Engine.Step();
+        Engine.SetMousePosition(Vector3.zero);
+        Engine.ReleaseMouse(0);
+        z = m.jugador.transform.position.z;
+        Engine.StepSeconds(1);
+        Assert.InRange(m.jugador.transform.position.z - z, 9, 11);
+        Engine.TouchDaydream(new Vector2(0.5f, 0.8f));
+        Engine.Step();
+        Engine.TouchDaydream(new Vector2(0.5f, 0.1f));
+        Engine.ReleaseDaydreamTouch();
+        z = m.jugador.transform.position.z;
+        Engine.StepSeconds(1);
+        Assert.InRange(m.jugador.transform.position.z - z, 1, 3);
+    }
+
+    [Fact]
+    public void J31_Idioma()
+    {
+        CultureInfo cultura = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+        try
+        {
+            Mundo m = null;
+            LocalizationManager localizacion = null;
+            Engine.Build(() =>
+            {
+                m = Mundo.Crear(true);
+                localizacion = Crear<LocalizationManager>("Localizacion");
+                m.CrearInstructor();
+                m.CrearMision<CuentaAtras>("Mision", Vector3.zero);
+                foreach (string codigo in new[] { "en", "es" })
+                    Crear<UnityEngine.UI.Button>(codigo).gameObject.AddComponent<BotonIdiomaSeleccionado>()._languageCode = codigo;
+            });
+            Engine.Step();
+            Animator instructor = m.instructor.GetComponent<Animator>();
+            Assert.Equal("es", PlayerPrefs.GetString("languageCode"));
+            Assert.Equal(1, instructor.GetInteger("Idioma"));
+            Assert.Equal("Locucion01_es", m.locuciones._locuciones[1].name);
+            Assert.Equal("es", UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name);
+
+            LanguageManager.Instance.ChangeLanguage("en");
+            Assert.Equal("en", PlayerPrefs.GetString("languageCode"));
+            Assert.Equal(0, instructor.GetInteger("Idioma"));
+            Assert.Equal("Locucion01_en", m.locuciones._locuciones[1].name);
+
+            // Las siguientes veces manda el idioma guardado
+            UnityEngine.Object.Destroy(localizacion.gameObject);
+            Engine.Step();
+            LanguageManager.Instance.ChangeLanguage("es");
+            Engine.Build(() => Crear<LocalizationManager>("Localizacion"));
+            Assert.Equal("en", LanguageManager.Instance.CurrentlyLoadedCulture.languageCode);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = cultura;
+        }
+    }
 }
