@@ -5,17 +5,14 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Base de las pruebas: cada una empieza con el motor limpio y PlayerPrefs vacio.
+// Base de las pruebas: cada una empieza con el motor limpio, PlayerPrefs vacio y su propia carpeta de datos.
 public abstract class PruebaMotor : IDisposable
 {
-    static PruebaMotor()
-    {
-        string ruta = Path.Combine(Path.GetTempPath(), "ComodinVR-tests-" + Environment.ProcessId);
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", ruta);
-    }
+    readonly string _datos = Path.Combine(Path.GetTempPath(), "ComodinVR-tests", Guid.NewGuid().ToString());
 
     protected PruebaMotor()
     {
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _datos);
         Engine.Reset();
         Engine.ShowLog = false;
     }
@@ -23,6 +20,7 @@ public abstract class PruebaMotor : IDisposable
     // Ningun script lanzo una excepcion durante la prueba.
     public void Dispose()
     {
+        if (Directory.Exists(_datos)) Directory.Delete(_datos, true);
         Assert.True(Engine.Exceptions.Count == 0, Engine.Exceptions.Count > 0 ? Engine.Exceptions[0].ToString() : "");
     }
 

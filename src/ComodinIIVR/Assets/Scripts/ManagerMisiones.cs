@@ -21,7 +21,7 @@ public class ManagerMisiones : MonoBehaviour {
 
         if (_indiceMisionActiva > 0 && _indiceMisionActiva < _misionExistenteMax)
         {
-            _managerLeaderboard.ActualizarLeaderboards(_indiceMisionActiva);
+            _managerLeaderboard.StartCoroutine(_managerLeaderboard.ActualizarLeaderboards(_indiceMisionActiva));
         }
         else
         {

@@ -205,7 +205,7 @@ public class ManagerLeaderBoard : MonoBehaviour {
             foreach (IScore score in entries.Scores)
             {
                 string userName = FindUser(Users, score.userID);
-                leaderboardEntryListGO.AgregarEntry(score.rank, userName, score.value, userId);
+                leaderboardEntryListGO.AgregarEntry(score.rank, userName, score.value, score.userID);
             }
         });
     }
