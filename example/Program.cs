@@ -21,12 +21,12 @@ static class Program
         return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 
-    static T Proyectil<T>(string nombre, float velocidadKMH, int capas, GameObject explosion) where T : MonoBehaviour
+    static T Proyectil<T>(string nombre, float velocidadKMH, int capa, GameObject explosion) where T : Bala
     {
         T p = Engine.Prefab(nombre).AddComponent<T>();
-        typeof(T).GetField("_velocidadKMH").SetValue(p, velocidadKMH);
-        typeof(T).GetField("_explosion").SetValue(p, explosion);
-        typeof(T).GetField("_layerMask").SetValue(p, (LayerMask)(1 << capas));
+        p._velocidadKMH = velocidadKMH;
+        p._explosion = explosion;
+        p._layerMask = 1 << capa;
         return p;
     }
 

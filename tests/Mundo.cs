@@ -108,17 +108,16 @@ public class Mundo
         return m;
     }
 
-    public static T Proyectil<T>(string nombre, float velocidadKMH, int capas) where T : MonoBehaviour
+    public static T Proyectil<T>(string nombre, float velocidadKMH, int capas) where T : Bala
     {
-        GameObject prefab = Engine.Prefab(nombre);
-        T proyectil = prefab.AddComponent<T>();
-        typeof(T).GetField("_velocidadKMH").SetValue(proyectil, velocidadKMH);
-        typeof(T).GetField("_explosion").SetValue(proyectil, Engine.Prefab("Explosion"));
-        typeof(T).GetField("_layerMask").SetValue(proyectil, (LayerMask)capas);
+        T proyectil = Engine.Prefab(nombre).AddComponent<T>();
+        proyectil._velocidadKMH = velocidadKMH;
+        proyectil._explosion = Engine.Prefab("Explosion");
+        proyectil._layerMask = capas;
         return proyectil;
     }
 
-    static Transform Hijo(string nombre, Transform padre, Vector3 posicion)
+    public static Transform Hijo(string nombre, Transform padre, Vector3 posicion)
     {
         Transform t = new GameObject(nombre).transform;
         t.parent = padre;

@@ -4,13 +4,6 @@ using Xunit;
 
 public class PruebasEnemigos : PruebaMotor
 {
-    static Transform Hijo(string nombre, Transform padre, Vector3 posicion)
-    {
-        Transform t = Crear<Transform>(nombre, padre);
-        t.localPosition = posicion;
-        return t;
-    }
-
     static int Cuantos(string nombre)
     {
         return Engine.Objects(nombre).Count();
@@ -83,15 +76,15 @@ public class PruebasEnemigos : PruebaMotor
             DronTerrestre01 dron = prefab.AddComponent<DronTerrestre01>();
             dron._velocidadAtaque = 0.5f;
             dron._distanciaAlPlayer = 40;
-            dron._canion1 = Hijo("Canion1", prefab.transform, new Vector3(1, 2, 0));
-            dron._canion2 = Hijo("Canion2", prefab.transform, new Vector3(-1, 2, 0));
+            dron._canion1 = Mundo.Hijo("Canion1", prefab.transform, new Vector3(1, 2, 0));
+            dron._canion2 = Mundo.Hijo("Canion2", prefab.transform, new Vector3(-1, 2, 0));
             dron._bala = Mundo.Proyectil<Bala>("BalaDron", 100, 1 << Mundo.CapaPlayer);
             dron._explosionMuerte = Engine.Prefab("ExplosionDron");
             InstanciarEnemigoTerrestre01 instanciador = Crear<InstanciarEnemigoTerrestre01>("Instanciador");
             instanciador._enemigo = dron;
-            instanciador._posicionesDeInstanciacion = new[] { Hijo("Posicion", null, new Vector3(0, 0, 100)) };
-            instanciador._PatrullaA = Hijo("PatrullaA", null, new Vector3(-10, 0, 100));
-            instanciador._PatrullaB = Hijo("PatrullaB", null, new Vector3(10, 0, 100));
+            instanciador._posicionesDeInstanciacion = new[] { Mundo.Hijo("Posicion", null, new Vector3(0, 0, 100)) };
+            instanciador._PatrullaA = Mundo.Hijo("PatrullaA", null, new Vector3(-10, 0, 100));
+            instanciador._PatrullaB = Mundo.Hijo("PatrullaB", null, new Vector3(10, 0, 100));
         });
         DronTerrestre01 d = Engine.Objects("DronTerrestre(Clone)").Single().GetComponent<DronTerrestre01>();
         Assert.Equal("Posicion", d.transform.parent.name);
@@ -211,9 +204,9 @@ public class PruebasEnemigos : PruebaMotor
         dron._distanciaAlPlayer = 10;
         dron._velocidadAtaque = 0.5f;
         dron._bala = Mundo.Proyectil<Bala>("BalaDron", 100, 1 << Mundo.CapaPlayer);
-        dron._canionRight = Hijo("CanionRight", go.transform, new Vector3(1, 0, 0));
-        dron._canionLeft = Hijo("CanionLeft", go.transform, new Vector3(-1, 0, 0));
-        dron._canionCentral = Hijo("CanionCentral", go.transform, Vector3.zero);
+        dron._canionRight = Mundo.Hijo("CanionRight", go.transform, new Vector3(1, 0, 0));
+        dron._canionLeft = Mundo.Hijo("CanionLeft", go.transform, new Vector3(-1, 0, 0));
+        dron._canionCentral = Mundo.Hijo("CanionCentral", go.transform, Vector3.zero);
         dron._explosionMuerte = Engine.Prefab("ExplosionEntrenamiento");
         return dron;
     }

@@ -4,13 +4,6 @@ using Xunit;
 
 public class PruebasMundo : PruebaMotor
 {
-    static Transform Hijo(string nombre, Transform padre, Vector3 posicion)
-    {
-        Transform t = Crear<Transform>(nombre, padre);
-        t.localPosition = posicion;
-        return t;
-    }
-
     static BloqueSimple Simple(string nombre, float[] probabilidades, params float[][] multiprobabilidades)
     {
         BloqueSimple b = Mundo.Bloque<BloqueSimple>(nombre);
@@ -35,11 +28,11 @@ public class PruebasMundo : PruebaMotor
             BloqueSimple s0 = Simple("S0", new float[] { 1, 0 }, new float[] { 1, 0 }, new float[] { 0, 1 });
             BloqueSimple s1 = Simple("S1", new float[] { 1 });
             f = Mundo.Bloque<BloqueBifurcacion>("F");
-            f._bifurcacionPoints = new[] { Hijo("Izquierda", f.transform, new Vector3(-30, 0, 50)), Hijo("Derecha", f.transform, new Vector3(5, 0, 50)) };
+            f._bifurcacionPoints = new[] { Mundo.Hijo("Izquierda", f.transform, new Vector3(-30, 0, 50)), Mundo.Hijo("Derecha", f.transform, new Vector3(5, 0, 50)) };
             f._nextPoints = f._bifurcacionPoints;
             f._targetAntesBifurcacion = f._ultimoRuta;
-            f._rutasBifurcacion = f._bifurcacionPoints.Select(p => Hijo("Ruta", p, Vector3.zero)).ToArray();
-            foreach (Transform ruta in f._rutasBifurcacion) Hijo("Objetivo", ruta, new Vector3(0, 50, 10)).gameObject.AddComponent<RutaTarget>();
+            f._rutasBifurcacion = f._bifurcacionPoints.Select(p => Mundo.Hijo("Ruta", p, Vector3.zero)).ToArray();
+            foreach (Transform ruta in f._rutasBifurcacion) Mundo.Hijo("Objetivo", ruta, new Vector3(0, 50, 10)).gameObject.AddComponent<RutaTarget>();
             s0._posiblesBloques = new BloquePadre[] { s1, f };
             s1._posiblesBloques = f._posiblesBloques = new BloquePadre[] { s0 };
             f._probabilidades = new float[] { 1 };
@@ -87,10 +80,10 @@ public class PruebasMundo : PruebaMotor
             Bloque[] bloques = new[] { "A", "B" }.Select(n =>
             {
                 Bloque b = Engine.Prefab(n).AddComponent<Bloque>();
-                Hijo("Next", b.transform, new Vector3(0, 0, 50));
-                Transform ruta = Hijo("RutaCompi", b.transform, Vector3.zero);
-                Hijo("R0", ruta, new Vector3(0, 50, 0)).gameObject.AddComponent<RutaTarget>();
-                Hijo("R1", ruta, new Vector3(0, 50, 50)).gameObject.AddComponent<RutaTarget>();
+                Mundo.Hijo("Next", b.transform, new Vector3(0, 0, 50));
+                Transform ruta = Mundo.Hijo("RutaCompi", b.transform, Vector3.zero);
+                Mundo.Hijo("R0", ruta, new Vector3(0, 50, 0)).gameObject.AddComponent<RutaTarget>();
+                Mundo.Hijo("R1", ruta, new Vector3(0, 50, 50)).gameObject.AddComponent<RutaTarget>();
                 b._probabilidades = new float[] { 1 };
                 return b;
             }).ToArray();

@@ -3,11 +3,12 @@ using SmartLocalization;
 using UnityEngine;
 using Xunit;
 
-public class PruebasTutorial : PruebaMotor
+public class PruebasMisiones : PruebaMotor
 {
     Mundo _m;
+    CuentaAtras _siguiente;
 
-    T Montar<T>(System.Action<T> preparar = null) where T : Mision
+    T Montar<T>(System.Action<T> preparar) where T : Mision
     {
         T mision = null;
         Engine.Build(() =>
@@ -16,12 +17,34 @@ public class PruebasTutorial : PruebaMotor
             _m.jugador._mode = PlayerControl.ControlMode.NoControl;
             _m.ojos.localEulerAngles = new Vector3(0, 5, 0);
             _m.CrearInstructor();
+            _siguiente = _m.CrearMision<CuentaAtras>("Siguiente", Vector3.zero);
+            _siguiente._ordenLocucion = 2;
             mision = _m.CrearMision<T>("Mision", new Vector3(0, 50, -10));
             mision._velocidad = 50;
-            if (preparar != null) preparar(mision);
+            mision._siguienteMision = _siguiente;
+            preparar(mision);
         });
         Engine.Step();
         return mision;
+    }
+
+    static BoxCollider Meta(Component mision, float z)
+    {
+        BoxCollider meta = mision.gameObject.AddComponent<BoxCollider>();
+        meta.isTrigger = true;
+        meta.center = new Vector3(0, 50, z);
+        meta.size = new Vector3(20, 20, 1);
+        return meta;
+    }
+
+    static BoxCollider Zona(Transform padre, Vector3 posicion, float ancho = 20)
+    {
+        BoxCollider zona = Crear<BoxCollider>("Zona", padre);
+        zona.transform.position = posicion;
+        zona.isTrigger = true;
+        zona.size = new Vector3(ancho, ancho, 1);
+        zona.gameObject.AddComponent<MeshRenderer>();
+        return zona;
     }
 
     [Fact]
@@ -92,51 +115,6 @@ public class PruebasTutorial : PruebaMotor
         Assert.Equal(PlayerControl.ControlMode.NoControl, _m.jugador.GetModo());
         Engine.StepSeconds(1);
         Assert.Equal(PlayerControl.ControlMode.Combate, _m.jugador.GetModo());
-    }
-}
-
-public class PruebasMisiones : PruebaMotor
-{
-    Mundo _m;
-    CuentaAtras _siguiente;
-
-    T Montar<T>(System.Action<T> preparar) where T : Mision
-    {
-        T mision = null;
-        Engine.Build(() =>
-        {
-            _m = Mundo.Crear(true);
-            _m.jugador._mode = PlayerControl.ControlMode.NoControl;
-            _m.ojos.localEulerAngles = new Vector3(0, 5, 0);
-            _m.CrearInstructor();
-            _siguiente = _m.CrearMision<CuentaAtras>("Siguiente", Vector3.zero);
-            _siguiente._ordenLocucion = 2;
-            mision = _m.CrearMision<T>("Mision", new Vector3(0, 50, -10));
-            mision._velocidad = 50;
-            mision._siguienteMision = _siguiente;
-            preparar(mision);
-        });
-        Engine.Step();
-        return mision;
-    }
-
-    static BoxCollider Meta(Component mision, float z)
-    {
-        BoxCollider meta = mision.gameObject.AddComponent<BoxCollider>();
-        meta.isTrigger = true;
-        meta.center = new Vector3(0, 50, z);
-        meta.size = new Vector3(20, 20, 1);
-        return meta;
-    }
-
-    static BoxCollider Zona(Transform padre, Vector3 posicion, float ancho = 20)
-    {
-        BoxCollider zona = Crear<BoxCollider>("Zona", padre);
-        zona.transform.position = posicion;
-        zona.isTrigger = true;
-        zona.size = new Vector3(ancho, ancho, 1);
-        zona.gameObject.AddComponent<MeshRenderer>();
-        return zona;
     }
 
     [Fact]
