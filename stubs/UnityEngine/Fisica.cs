@@ -213,6 +213,7 @@ namespace UnityEngine
         {
             List<Collider> lista = Colliders();
             HashSet<Collider> movidos = new HashSet<Collider>();
+            foreach (Collider viejo in new List<Collider>(_ultimos.Keys)) if (!lista.Contains(viejo)) _ultimos.Remove(viejo);
             foreach (Collider c in lista)
             {
                 (Vector3, Vector3) ahora = (c.CentroMundo, c.Extension);

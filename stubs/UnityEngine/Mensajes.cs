@@ -97,7 +97,7 @@ namespace UnityEngine
             raizCopia.name = raiz.name + "(Clone)";
             raizCopia.transform._posLocal = posicion ?? raiz.transform.position;
             raizCopia.transform._rotLocal = rotacion ?? raiz.transform.rotation;
-            raizCopia.transform._escalaLocal = raiz.transform.lossyScale;
+            raizCopia.transform._escalaLocal = raiz.transform._escalaLocal;
 
             if (!Engine.Construyendo)
             {
@@ -116,7 +116,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serializado = (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false);
+                    bool serializado = (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)) || f.IsDefined(typeof(SerializeField), false);
                     if (!serializado || f.IsInitOnly) continue;
                     object valor = Copiar(f.GetValue(origen), f.FieldType, mapa);
                     if (valor != NoSerializable) f.SetValue(destino, valor);
