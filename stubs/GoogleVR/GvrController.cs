@@ -15,7 +15,6 @@ public static class GvrController
     public static bool ClickButton { get { return Input.GetButton("gvr:click"); } }
     public static bool ClickButtonDown { get { return Input.GetButtonDown("gvr:click"); } }
     public static bool ClickButtonUp { get { return Input.GetButtonUp("gvr:click"); } }
-    public static bool IsTouching { get { return Input.GetButton("gvr:touch"); } }
     public static bool TouchDown { get { return Input.GetButtonDown("gvr:touch"); } }
     public static bool TouchUp { get { return Input.GetButtonUp("gvr:touch"); } }
     // (0,0) is the touchpad's top left, (1,1) its bottom right.
