@@ -19,17 +19,23 @@ public class Armadura : MonoBehaviour {
 
 	public int GetShieldLvl ()
 	{
-		return PlayerPrefs.GetInt (_nameID + "ShieldLvl", 0);
+		return GetNivel ("ShieldLvl");
 	}
 
 	public int GetEnergyLvl ()
 	{
-		return PlayerPrefs.GetInt (_nameID + "EnergyLvl", 0);
+		return GetNivel ("EnergyLvl");
 	}
 
 	public int GetWeaponLvl ()
 	{
-		return PlayerPrefs.GetInt (_nameID + "WeaponLvl", 0);
+		return GetNivel ("WeaponLvl");
+	}
+
+	// El nivel de cada estadistica se guarda por armadura, 0 si no hay ninguno
+	int GetNivel (string estadistica)
+	{
+		return PlayerPrefs.GetInt (_nameID + estadistica, 0);
 	}
 
 	// Devuelve que mejoras se han conseguido: [0] shield, [1] energy, [2] weapon
@@ -44,7 +50,7 @@ public class Armadura : MonoBehaviour {
 
 	bool ActualizaMejora (IMejoraArmadura[] mejoras, string estadistica, PlayerControl player)
 	{
-		int nivel = PlayerPrefs.GetInt (_nameID + estadistica, 0);
+		int nivel = GetNivel (estadistica);
 		if (nivel < mejoras.Length && mejoras[nivel].ActualizarAvance (this, player)) {
 			PlayerPrefs.SetInt (_nameID + estadistica, nivel + 1);
 			PlayerPrefs.Save ();

@@ -71,7 +71,6 @@ namespace UnityEngine
         float _tiempoNormalizado;
 
         public void SetTrigger(string name) { _triggers.Add(name); }
-        public void ResetTrigger(string name) { _triggers.Remove(name); }
         public void SetBool(string name, bool value) { _parametros[name] = value; }
         public void SetFloat(string name, float value) { _parametros[name] = value; }
         public void SetInteger(string name, int value) { _parametros[name] = value; }

@@ -29,8 +29,6 @@ namespace UnityEngine
             return m;
         }
 
-        internal static bool Tiene(Component c, string nombre) { return Buscar(c.GetType(), nombre) != null; }
-
         // Sends the message; an IEnumerator result runs as a coroutine. Exceptions are logged, as Unity does.
         internal static void Enviar(Component c, string nombre, object argumento = null)
         {

@@ -36,7 +36,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { if (Engine.ShowLog) Console.WriteLine(message); }
-        public static void LogWarning(object message) { if (Engine.ShowLog) Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0) { }
@@ -81,7 +80,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Valores.ContainsKey(key); }
         public static void DeleteAll() { _valores = new Dictionary<string, object>(); }
-        public static void DeleteKey(string key) { Valores.Remove(key); }
         public static void SetInt(string key, int value) { Valores[key] = value; }
         public static void SetFloat(string key, float value) { Valores[key] = value; }
         public static void SetString(string key, string value) { Valores[key] = value; }

@@ -105,6 +105,5 @@ namespace UnityEngine
         {
             position += relativeTo == Space.World ? translation : rotation * translation;
         }
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
     }
 }

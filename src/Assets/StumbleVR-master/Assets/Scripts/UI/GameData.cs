@@ -26,8 +26,9 @@ public class GameData {
             return;
         string datos = string.Join(";", coins.ToString(CultureInfo.InvariantCulture),
             Mision1TotalDistance.ToString(CultureInfo.InvariantCulture), Mision1Distance.ToString(CultureInfo.InvariantCulture));
-        Directory.CreateDirectory(Path.GetDirectoryName(GetRutaPartida()));
-        File.WriteAllBytes(GetRutaPartida(), ByteArrayToString.GetBytes(datos));
+        string ruta = GetRutaPartida();
+        Directory.CreateDirectory(Path.GetDirectoryName(ruta));
+        File.WriteAllBytes(ruta, ByteArrayToString.GetBytes(datos));
     }
 
     public void LoadGame()
