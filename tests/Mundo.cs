@@ -175,7 +175,7 @@ public class Mundo
     // La ruta sin fin: dos bloques que se encadenan, el ManagerDificultad y el compañero que la sigue.
     public CintaTransportadoraBifurcacion CrearRuta(bool alInicio)
     {
-        new GameObject("ManagerDificultad").AddComponent<ManagerDificultad>()._distanciasDificultad = new float[] { 100, 200 };
+        new GameObject("ManagerDificultad").AddComponent<ManagerDificultad>()._distanciasDificultad = new float[] { 60 };
         StatePatternCompi compi = new GameObject("Compi").AddComponent<StatePatternCompi>();
         compi._animator = compi.gameObject.AddComponent<Animator>();
         compi._playerControl = jugador;

@@ -245,6 +245,8 @@ public class PruebasMisiones : PruebaMotor
             m._text = Crear<TextMesh>("Texto");
             m._shotMsg = new GameObject("Dispara");
             m._shotMsg.SetActive(false);
+            m._posicionInicial.position = new Vector3(0, 50, -20);
+            Meta(m, 12);
             DronEntrenamiento01DianaTutorial[] drones = new[] { new Vector3(5, 50, 40), new Vector3(-5, 50, 40) }.Select(p =>
             {
                 DronEntrenamiento01DianaTutorial d = Crear<DronEntrenamiento01DianaTutorial>("DianaDron", m.transform);
@@ -267,24 +269,36 @@ public class PruebasMisiones : PruebaMotor
         Engine.StepSeconds(1.5f);
         Assert.True(movil.transform.position.y < 58);
 
+        // Llegar a la meta sin los impactos: fracaso, y las dianas ya no se rompen
         mision.Iniciar();
         Assert.Equal("0/2", mision._text.text);
         Assert.True(mision._shotMsg.activeSelf);
-        fija.RecibeDamage(10, Vector3.zero);
-        diana.RecibeDamage(10, Vector3.zero);
-        Assert.Equal("2/2", mision._text.text);
-        Assert.False(diana.GetComponent<Renderer>().enabled);
-        Engine.StepSeconds(1);
-        Assert.True(fija.transform.position.y < 49);
-
-        // Se acaba el tiempo: fracaso, las dianas vuelven y ya no se rompen
-        Engine.StepSeconds(1.1f);
+        Engine.StepSeconds(1.6f);
+        Assert.Equal(PlayerControl.ControlMode.NoControl, _m.jugador.GetModo());
+        Assert.Equal(mision, _m.instructor._mision);
         Assert.Equal("", mision._text.text);
         Assert.False(mision._shotMsg.activeSelf);
-        Assert.Equal(new Vector3(5, 50, 40), fija.transform.position);
         fija.RecibeDamage(10, Vector3.zero);
         Engine.Step();
         Assert.Equal(new Vector3(5, 50, 40), fija.transform.position);
+
+        // Tras la instruccion, desde mas atras: 2/2, pero el tiempo se acaba antes de la meta y las dianas
+        // vuelven; con mas tiempo, 2/2 y la meta la superan
+        for (int intento = 0; intento < 2; intento++)
+        {
+            while (!mision._shotMsg.activeSelf) Engine.Step();
+            fija.RecibeDamage(10, Vector3.zero);
+            diana.RecibeDamage(10, Vector3.zero);
+            Assert.Equal("2/2", mision._text.text);
+            Assert.False(diana.GetComponent<Renderer>().enabled);
+            Engine.StepSeconds(1);
+            Assert.True(fija.transform.position.y < 49);
+            Engine.StepSeconds(1.1f);
+            Assert.Equal(intento == 0, fija.transform.position == new Vector3(5, 50, 40));
+            mision._tiempoLimite = 4;
+        }
+        Engine.StepSeconds(1.5f);
+        Assert.Equal(_siguiente, _m.instructor._mision);
     }
 
     static void Coche(Transform grupo, Mision mision)

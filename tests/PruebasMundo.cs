@@ -24,8 +24,8 @@ public class PruebasMundo : PruebaMotor
             m.jugador._velocidadMaxKMH = 90;
             cinta = m.CrearRuta(true);
             cinta._tiempoVida = 2;
-            ManagerDificultad.instance._distanciasDificultad = new float[] { 60 };
-            BloqueSimple s0 = Simple("S0", new float[] { 1, 0 }, new float[] { 1, 0 }, new float[] { 0, 1 });
+            cinta._numeroBloques = 4;
+            BloqueSimple s0 = Simple("S0", new float[] { 0, 1 }, new float[] { 0, 1 }, new float[] { 1, 0 });
             BloqueSimple s1 = Simple("S1", new float[] { 1 });
             f = Mundo.Bloque<BloqueBifurcacion>("F");
             f._bifurcacionPoints = new[] { Mundo.Hijo("Izquierda", f.transform, new Vector3(-30, 0, 50)), Mundo.Hijo("Derecha", f.transform, new Vector3(5, 0, 50)) };
@@ -38,27 +38,27 @@ public class PruebasMundo : PruebaMotor
             f._probabilidades = new float[] { 1 };
             cinta._BloquesIniciales = new BloquePadre[] { s0 };
         });
+        // Al inicio la dificultad trae la bifurcacion tras el primer bloque, y la cinta se detiene en ella
         Engine.Step();
-        Assert.Equal(new[] { "S0(Clone)", "S1(Clone)", "S0(Clone)" }, cinta._MisBloques.Select(b => b.name));
-        Assert.Equal(new[] { 0f, 50, 100 }, cinta._MisBloques.Select(b => b.transform.position.z));
+        Assert.Equal(new[] { "S0(Clone)", "F(Clone)", null, null }, cinta._MisBloques.Select(b => b?.name));
+        Assert.Equal(50, cinta._MisBloques[1].transform.position.z);
         Assert.Equal(cinta._MisBloques[0]._primerRuta, cinta._compi._nextTarget);
         Assert.Equal(cinta._MisBloques[1]._primerRuta, cinta._MisBloques[0]._ultimoRuta._nextTarget);
 
-        // Pasado un bloque se añade otro al final y el viejo desaparece despues
-        Engine.StepSeconds(4);
-        Assert.Equal(150, cinta._MisBloques.Max(b => b.transform.position.z));
-        Engine.StepSeconds(2);
-        Assert.DoesNotContain(Engine.Objects("S0(Clone)"), b => b.transform.position.z == 0);
-        Assert.InRange(cinta._compi._velocidadMS, m.jugador._velocidadVuelo - 10, m.jugador._velocidadVuelo + 10);
-        Assert.True(cinta._compi.transform.position.z > 30);
-
-        // Con la dificultad de la distancia recorrida llega la bifurcacion; se sigue la rama a la que se acerca
-        Engine.StepSeconds(2);
-        Assert.Equal(250, Engine.Objects("F(Clone)").Single().transform.position.z);
+        // Se sigue la rama a la que se acerca, con la dificultad de la distancia recorrida
         Engine.StepSeconds(5);
-        Assert.Equal(5, cinta._MisBloques[1].transform.position.x);
+        Assert.Equal(new[] { "F(Clone)", "S0(Clone)", "S1(Clone)", "S0(Clone)" }, cinta._MisBloques.Select(b => b.name));
+        Assert.Equal(new[] { 5f, 100 }, new[] { cinta._MisBloques[1].transform.position.x, cinta._MisBloques[1].transform.position.z });
         Assert.Equal("Objetivo", cinta._compi._nextTarget.name);
         Assert.Equal(5, cinta._compi._nextTarget.transform.position.x);
+
+        // Pasado un bloque se añade otro al final y el viejo desaparece despues
+        Engine.StepSeconds(1);
+        Assert.Equal(250, cinta._MisBloques.Max(b => b.transform.position.z));
+        Engine.StepSeconds(2);
+        Assert.Empty(Engine.Objects("F(Clone)"));
+        Assert.InRange(cinta._compi._velocidadMS, m.jugador._velocidadVuelo - 10, m.jugador._velocidadVuelo + 10);
+        Assert.True(cinta._compi.transform.position.z > 30);
 
         // El compañero se para en una parada
         RutaTarget parada = Crear<RutaTarget>("Parada");

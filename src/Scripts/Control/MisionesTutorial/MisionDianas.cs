@@ -47,6 +47,7 @@ public class MisionDianas : Mision {
 
     public override void Iniciar() {
         base.Iniciar();
+        _misionSuperada = false;
         _dianasAlcanzadas = 0;
         _tiempoLimiteTranscurrido = _tiempoLimite;
         _player.CambiarModo(_controlMode);

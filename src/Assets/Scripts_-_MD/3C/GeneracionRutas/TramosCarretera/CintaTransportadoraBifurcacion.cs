@@ -130,6 +130,7 @@ public class CintaTransportadoraBifurcacion : MonoBehaviour {
 	void CrearBloquesIniciales(){
 		Vector3 posicion = Vector3.zero;
 		Quaternion rotacion = transform.rotation;
+		_indiceUltimo = _numeroBloques - 1;
 		for (int i = 1; i < _numeroBloques; i++)
 		{
 			BloquePadre bloqueAnterior = _MisBloques[i - 1];
@@ -148,11 +149,11 @@ public class CintaTransportadoraBifurcacion : MonoBehaviour {
 
 			if(bloque.GetType().Equals(typeof(BloqueBifurcacion))){
 				_bifurcando = true;
+				_indiceUltimo = i;
 				break;
 			}
 		}
 		
-		_indiceUltimo = _numeroBloques - 1;
 		_indicePrimero = 0;
 
 	}
