@@ -18,7 +18,8 @@ public class PruebasResultados : PruebaMotor
         return audio;
     }
 
-    void EscenaMuerte()
+    // La pantalla de resultados de la escena "Muerte"
+    internal static EscenaMuerte Pantalla()
     {
         ManagerReferencias referencias = Crear<ManagerReferencias>("ManagerReferencias");
         EscenaMuerte e = Crear<EscenaMuerte>("EscenaMuerte");
@@ -56,14 +57,19 @@ public class PruebasResultados : PruebaMotor
         e._tapToPlay = new GameObject("TapToPlay");
         e._tapToPlay.SetActive(false);
         referencias._escenaMuerte = e;
-        _escena = e;
+        return e;
+    }
+
+    void EscenaMuerte()
+    {
+        _escena = Pantalla();
         _info = Crear<RellenaInfoPlayer>("InfoPlayer");
         _info._totalCoins = Texto("TotalCoins");
         _info._totalDistance = Texto("TotalDistance");
         _info._recordDistance = Texto("RecordDistance");
     }
 
-    static string Mostrado(EscenaMuerte e)
+    internal static string Mostrado(EscenaMuerte e)
     {
         if (e._textoShieldMejora.gameObject.activeSelf) return "shield";
         if (e._textoEnergyMejora.gameObject.activeSelf) return "energy";

@@ -5,7 +5,7 @@ using Xunit;
 
 public class PruebasServicios : PruebaMotor
 {
-    static void Jugar(string usuario, long distancia)
+    internal static void Jugar(string usuario, long distancia)
     {
         Engine.SetPlayGamesUser(usuario);
         Social.localUser.Authenticate(ok => { });
@@ -101,13 +101,16 @@ public class PruebasServicios : PruebaMotor
     public void J28_SesionYPartidaGuardada()
     {
         System.Action iniciar = () => Engine.Build(() => Crear<ManagerPlatform>("Platform"));
-        Engine.Build(() =>
+        // Una partida: el record que se informa, y la escena "Muerte" que muestra su rank
+        System.Action<int, float> morir = (monedas, distancia) =>
         {
-            Crear<SingletonEntreEscenas>("SingletonEntreEscenas").gameObject.AddComponent<Muerte>();
-            ManagerReferencias referencias = Crear<ManagerReferencias>("ManagerReferencias");
-            referencias._escenaMuerte = Crear<EscenaMuerte>("EscenaMuerte");
-            referencias._escenaMuerte.gameObject.SetActive(false);
-        });
+            Muerte.instance.ActualizarRecord(monedas, distancia, 1);
+            Muerte.instance._mejorasConseguidas = new bool[3];
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Muerte");
+            Engine.Step(2);
+        };
+        Engine.RegisterScene("Muerte", () => PruebasResultados.Pantalla());
+        Engine.Build(() => Crear<SingletonEntreEscenas>("SingletonEntreEscenas").gameObject.AddComponent<Muerte>());
         iniciar();
         Engine.StepSeconds(0.5f);
         Assert.False(PlayerPrefs.HasKey("UserID"));
@@ -117,7 +120,7 @@ public class PruebasServicios : PruebaMotor
         iniciar();
         Engine.StepSeconds(0.5f);
         Assert.Equal("bob", PlayerPrefs.GetString("PlayerName"));
-        Muerte.instance.ActualizarRecord(2, 800, 1);
+        morir(2, 800);
         Assert.Equal(1, PlayerPrefs.GetInt("Mision1DistanceRank"));
 
         // Otro usuario borra los datos locales y carga los suyos
@@ -126,7 +129,7 @@ public class PruebasServicios : PruebaMotor
         Engine.StepSeconds(0.5f);
         Assert.Equal("ana", PlayerPrefs.GetString("UserID"));
         Assert.False(PlayerPrefs.HasKey("totalEnergizers"));
-        Muerte.instance.ActualizarRecord(1, 500, 1);
+        morir(1, 500);
         Assert.Equal(2, PlayerPrefs.GetInt("Mision1DistanceRank"));
 
         Engine.SetPlayGamesUser("bob");

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using GooglePlayGames;
+using GooglePlayGames.BasicApi;
 using UnityEngine;
 using Xunit;
 
@@ -112,12 +115,15 @@ public class PruebasMuerte : PruebaMotor
     [Fact]
     public void J2_MorirYGuardarElRecord()
     {
+        PruebasServicios.Jugar("bob", 5000);
+        PruebasServicios.Jugar("ana", 10);
         PlayerPrefs.SetString("UserID", "ana");
         PlayerPrefs.SetInt("totalEnergizers", 10);
         PlayerPrefs.SetFloat("Mision1TotalDistance", 100);
-        PlayerPrefs.SetFloat("Mision1Distance", 1000);
-        bool escenaMuerte = false;
-        Engine.RegisterScene("Muerte", () => escenaMuerte = true);
+        PlayerPrefs.SetFloat("Mision1Distance", 20);
+        PlayerPrefs.SetInt("Mision1DistanceRank", 3);
+        EscenaMuerte escena = null;
+        Engine.RegisterScene("Muerte", () => escena = PruebasResultados.Pantalla());
         Mundo m = null;
         Engine.Build(() =>
         {
@@ -134,7 +140,7 @@ public class PruebasMuerte : PruebaMotor
         p._Energia = 5;
         Engine.StepSeconds(1);
 
-        Assert.True(escenaMuerte);
+        Assert.NotNull(escena);
         Assert.Equal("Muerte", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.False(p);
         Assert.Equal(PlayerControl.ControlMode.NoControl, p._mode);
@@ -143,7 +149,7 @@ public class PruebasMuerte : PruebaMotor
         Assert.Equal(12, PlayerPrefs.GetInt("totalEnergizers"));
         Assert.Equal(100 + z, PlayerPrefs.GetFloat("Mision1TotalDistance"), 2);
         Assert.Equal(2, PlayerPrefs.GetInt("Mision1Energizers"));
-        Assert.Equal(1000, PlayerPrefs.GetFloat("Mision1Distance"));
+        Assert.Equal(z, PlayerPrefs.GetFloat("Mision1Distance"));
         Assert.Equal(1, PlayerPrefs.GetInt("ARMOR_1EnergyLvl"));
         Assert.Equal(new[] { false, true, false }, Muerte.instance._mejorasConseguidas);
         Assert.Equal(z, Muerte.instance._distanciaRecorrida);
@@ -151,6 +157,22 @@ public class PruebasMuerte : PruebaMotor
         (string evento, var valores) = Engine.AnalyticsEvents[0];
         Assert.Equal("Muerte2", evento);
         Assert.Equal(2, valores["coins"]);
+
+        // Con sesion iniciada: la mejora, el record y el rank mejor de la leaderboard, con las puntuaciones dadas
+        Engine.StepSeconds(2.5f);
+        Assert.Equal("energy", PruebasResultados.Mostrado(escena));
+        Engine.StepSeconds(2.5f);
+        Assert.Equal("new record", PruebasResultados.Mostrado(escena));
+        Engine.StepSeconds(3);
+        Assert.Equal("new rank", PruebasResultados.Mostrado(escena));
+        Assert.Equal("2", escena._rank.text);
+        Assert.True(escena._rank.transform.localScale.x > 1.4f);
+        Assert.Equal(2, PlayerPrefs.GetInt("Mision1DistanceRank"));
+        List<long> puntos = new List<long>();
+        foreach (string tabla in new[] { "YOUR_DISTANCE_LEADERBOARD_ID", "YOUR_TOTAL_DISTANCE_LEADERBOARD_ID", "YOUR_COINS_LEADERBOARD_ID" })
+            PlayGamesPlatform.Instance.LoadScores(tabla, LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Social, LeaderboardTimeSpan.AllTime, d => puntos.Add(d.Scores[0].value));
+        Engine.Step();
+        Assert.Equal(new long[] { System.Convert.ToInt32(z), System.Convert.ToInt32(100 + z), 12 }, puntos);
 
         // La partida queda guardada: otro arranque la lee de disco
         PlayerPrefs.DeleteAll();

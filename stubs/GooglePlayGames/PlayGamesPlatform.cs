@@ -1,6 +1,7 @@
 // Stand-in for Google Play Games (a sign-in and leaderboard service) and Unity's Social API. It does the
 // work in memory: sign-in succeeds for the user name the host sets (Engine.SetPlayGamesUser) and fails
-// when none is set; each user's best score per leaderboard is kept; LoadScores ranks them.
+// when none is set; each user's best score per leaderboard is kept; LoadScores ranks them. As the real
+// service, every answer comes on a later frame (Engine.Responder), in the order asked.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -99,13 +100,16 @@ namespace GooglePlayGames
         public void Authenticate(Action<bool> callback)
         {
             string nombre = PlayGamesPlatform._usuarioDelHost;
-            authenticated = !string.IsNullOrEmpty(nombre);
-            if (authenticated)
+            Engine.Responder(() =>
             {
-                userName = nombre;
-                PlayGamesPlatform.Instance._conocidos.Add(nombre);
-            }
-            callback(authenticated);
+                authenticated = !string.IsNullOrEmpty(nombre);
+                if (authenticated)
+                {
+                    userName = nombre;
+                    PlayGamesPlatform.Instance._conocidos.Add(nombre);
+                }
+                callback(authenticated);
+            });
         }
     }
 
@@ -133,6 +137,11 @@ namespace GooglePlayGames
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
+            Engine.Responder(() => Guardar(score, board, callback));
+        }
+
+        void Guardar(long score, string board, Action<bool> callback)
+        {
             if (!_local.authenticated) { callback(false); return; }
             Dictionary<string, long> tabla;
             if (!_tablas.TryGetValue(board, out tabla)) _tablas[board] = tabla = new Dictionary<string, long>();
@@ -143,11 +152,16 @@ namespace GooglePlayGames
 
         public void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback)
         {
-            callback(userIDs.Where(_conocidos.Contains).Select(u => (IUserProfile)new Usuario { userName = u }).ToArray());
+            Engine.Responder(() => callback(userIDs.Where(_conocidos.Contains).Select(u => (IUserProfile)new Usuario { userName = u }).ToArray()));
         }
 
         public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection,
             LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
+        {
+            Engine.Responder(() => callback(Clasificar(leaderboardId, start, rowCount, collection)));
+        }
+
+        LeaderboardScoreData Clasificar(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection)
         {
             LeaderboardScoreData datos = new LeaderboardScoreData { Id = leaderboardId, Valid = _local.authenticated, Scores = new IScore[0] };
             Dictionary<string, long> tabla;
@@ -164,7 +178,7 @@ namespace GooglePlayGames
                 }
                 datos.Scores = ranking.Skip(desde).Take(rowCount).ToArray();
             }
-            callback(datos);
+            return datos;
         }
     }
 }

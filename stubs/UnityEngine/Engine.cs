@@ -1,6 +1,7 @@
 // The host side of the engine stand-in: what Unity's editor and player do around the scripts. Only the
 // example and the tests call it: build a scene, register scene builders, layers and prefabs, press keys,
-// step frames. One frame, in Unity's order: Start for the new ones; physics; Update; coroutines waiting
+// step frames. One frame, in Unity's order: Start for the new ones; physics; Update; the outside services'
+// answers asked on an earlier frame, in the order asked; coroutines waiting
 // on null, seconds, another coroutine or an AsyncOperation; LateUpdate; coroutines waiting on
 // WaitForEndOfFrame; destroys and scene loads due; then time advances.
 using System;
@@ -18,6 +19,7 @@ namespace UnityEngine
         static readonly List<(Object, double)> _destrucciones = new List<(Object, double)>();
         static readonly Dictionary<string, Action> _escenas = new Dictionary<string, Action>();
         static readonly Dictionary<int, string> _capas = new Dictionary<int, string>();
+        static readonly List<(Action, int)> _respuestas = new List<(Action, int)>();
         static string _escenaPendiente;
         static AsyncOperation _operacionPendiente;
         internal static string _escenaActiva = "";
@@ -46,6 +48,7 @@ namespace UnityEngine
             _destrucciones.Clear();
             _escenas.Clear();
             _capas.Clear();
+            _respuestas.Clear();
             _escenaPendiente = null;
             _operacionPendiente = null;
             _escenaActiva = "";
@@ -145,6 +148,13 @@ namespace UnityEngine
             }
             Physics.Paso();
             Llamar("Update");
+            List<(Action, int)> respuestas = _respuestas.FindAll(r => r.Item2 < _frame);
+            _respuestas.RemoveAll(r => r.Item2 < _frame);
+            foreach ((Action, int) r in respuestas)
+            {
+                try { r.Item1(); }
+                catch (Exception e) { RegistrarExcepcion(e); }
+            }
             ProcesarCorrutinas(false);
             Animator.ActualizarTodos();
             Llamar("LateUpdate");
@@ -175,6 +185,9 @@ namespace UnityEngine
                 if (mb._iniciado && Vivo(mb)) Mensajes.Enviar(mb, mensaje);
             }
         }
+
+        // An outside service's answer: it comes on a later frame than the call, as over the network.
+        internal static void Responder(Action respuesta) { _respuestas.Add((respuesta, _frame)); }
 
         internal static void RegistrarObjeto(GameObject go) { _objetos.Add(go); }
         internal static void RegistrarComponente(Component c)
