@@ -286,7 +286,7 @@ public class PruebasMisiones : PruebaMotor
         // vuelven; con mas tiempo, 2/2 y la meta la superan
         for (int intento = 0; intento < 2; intento++)
         {
-            while (!mision._shotMsg.activeSelf) Engine.Step();
+            for (int f = 0; f < 900 && !mision._shotMsg.activeSelf; f++) Engine.Step();
             fija.RecibeDamage(10, Vector3.zero);
             diana.RecibeDamage(10, Vector3.zero);
             Assert.Equal("2/2", mision._text.text);
