@@ -164,7 +164,6 @@ public class Mundo
         go.AddComponent<Apuntable>()._offset = Vector3.up;
         Torreta torreta = go.AddComponent<Torreta>();
         torreta._vida = 1000;
-        torreta._distanciaAlPlayer = 50;
         torreta._velocidadAtaque = 1;
         torreta._rotador = Hijo("Rotador", go.transform, Vector3.up);
         torreta._canion1 = Hijo("Canion1", torreta._rotador, new Vector3(1, 0, -1));

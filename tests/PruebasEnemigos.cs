@@ -162,6 +162,7 @@ public class PruebasEnemigos : PruebaMotor
         Assert.NotEqual(0, dinamico.transform.position.x);
         Assert.InRange(Cuantos("BalaDron(Clone)") + Cuantos("Explosion(Clone)"), 4, 7);
         dinamico.RecibeDamage(1000, Vector3.zero);
+        dinamico.RecibeDamage(1000, Vector3.zero);
         Engine.Step();
         float altura = dinamico.transform.position.y;
         Engine.StepSeconds(1);
@@ -172,16 +173,21 @@ public class PruebasEnemigos : PruebaMotor
         Assert.False(dinamico);
         Assert.Equal(1, m.jugador._enemigosDestruidos);
 
-        // El estatico apunta un laser al jugador y lo enciende y apaga
+        // El estatico apunta un laser por delante del jugador que se mueve, y lo enciende y apaga; muerto, ya no
         m.jugador.transform.position = new Vector3(0, 50, 291);
-        Engine.StepSeconds(2.5f);
+        Engine.StepSeconds(1.9f);
+        for (; estatico._canionCentral.childCount == 0; Engine.Step()) m.jugador.transform.position += Vector3.right * 0.01f;
+        Assert.True(estatico._canionCentral.forward.x * 9 > m.jugador.transform.position.x + 0.2f);
         LaserDamage rayo = estatico._canionCentral.GetComponentInChildren<LaserDamage>();
         Assert.False(rayo.enabled);
         float energia = m.jugador._Energia;
-        Engine.StepSeconds(0.7f);
+        Engine.StepSeconds(1.1f);
         Assert.True(rayo.enabled);
         Assert.True(m.jugador._Energia < energia - 30);
         Engine.StepSeconds(0.5f);
+        Assert.False(rayo.enabled);
+        estatico.RecibeDamage(1000, Vector3.zero);
+        Engine.StepSeconds(1);
         Assert.False(rayo.enabled);
 
         // Una vez pasado, desaparece

@@ -292,7 +292,7 @@ public class PruebasMisiones : PruebaMotor
             Assert.Equal("2/2", mision._text.text);
             Assert.False(diana.GetComponent<Renderer>().enabled);
             Engine.StepSeconds(1);
-            Assert.True(fija.transform.position.y < 49);
+            Assert.True(fija.transform.position.y < 49.1f);
             Engine.StepSeconds(1.1f);
             Assert.Equal(intento == 0, fija.transform.position == new Vector3(5, 50, 40));
             mision._tiempoLimite = 4;

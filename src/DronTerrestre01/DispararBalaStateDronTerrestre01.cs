@@ -103,7 +103,7 @@ public class DispararBalaStateDronTerrestre01 : IState
             t = UnityEngine.Object.Instantiate(_bala, _canion2.position, _canion2.rotation);
         }
         Vector3 v = F3DPredictTrajectory.Predict(t.transform.position, _player.transform.position, _playerLastPos, t._velocidadKMH * .278f);
-        t.transform.LookAt(v + new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1, 1), UnityEngine.Random.Range(-1, 1)) * 1);
+        t.transform.LookAt(v + new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f)) * 1);
 
 
     }

@@ -47,7 +47,7 @@ public class LaserStateDronTerrestre01 : IState
         Vector3 playerLastPosition = _player.transform.position;
 
 
-        yield return new WaitForEndOfFrame();
+        yield return null;
 
         Vector3 playerVel = (_player.transform.position - playerLastPosition) / Time.deltaTime;
         Vector3 target = _player.transform.position + playerVel * .5f;

@@ -257,5 +257,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.IniciarCorrutina(this, routine); }
         public void StopAllCoroutines() { Engine.DetenerCorrutinas(this); }
+        public void StopCoroutine(Coroutine routine) { routine._terminada = true; }
     }
 }

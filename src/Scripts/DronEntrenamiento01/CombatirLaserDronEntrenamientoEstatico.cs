@@ -11,6 +11,7 @@ public class CombatirLaserDronEntrenamientoEstatico : CombatirDronEntrenamiento
     protected GameObject _laser;
     protected Transform _canionCentral;
     protected AudioSource _audioLaser;
+    Coroutine _apuntado;
 
     public CombatirLaserDronEntrenamientoEstatico(DronEntrenamiento01Estatico stp)
     {
@@ -35,7 +36,7 @@ public class CombatirLaserDronEntrenamientoEstatico : CombatirDronEntrenamiento
         yield return new WaitForSeconds(2);
 
         Vector3 playerLastPosition = _player.transform.position;
-        yield return new WaitForEndOfFrame();
+        yield return null;
         Vector3 playerVel = (_player.transform.position - playerLastPosition) / Time.deltaTime;
         Vector3 target = _player.transform.position + playerVel * 0.5f;
 
@@ -60,11 +61,11 @@ public class CombatirLaserDronEntrenamientoEstatico : CombatirDronEntrenamiento
     public override void Entrada()
     {
         _enemy.transform.parent = null;
-        _enemy.StartCoroutine(ProcesoApuntado());
+        _apuntado = _enemy.StartCoroutine(ProcesoApuntado());
     }
 
     public override void Salida()
     {
-
+        _enemy.StopCoroutine(_apuntado);
     }
 }

@@ -63,7 +63,7 @@ public class DronEntrenamiento01 : StateMachine, iDamageable
     {
         _vida -= damage;
         _audioSourceExplosion.PlayOneShot(_audioSourceExplosion.clip);
-        if (_vida <= 0)
+        if (_vida <= 0 && _currentState != _muerteState)
         {
             CambiaEstado(_muerteState);
             // Instancia de explosión

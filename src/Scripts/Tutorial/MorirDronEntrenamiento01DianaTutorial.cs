@@ -17,7 +17,7 @@ public class MorirDronEntrenamiento01DianaTutorial : IState
     }
     public void LateUpdateState()
     {
-        Vector3 posTarget = new Vector3(_diana.transform.position.x, _diana.transform.position.y - 2 * _tiempoCaida, _diana.transform.position.z);
+        Vector3 posTarget = new Vector3(_diana.transform.position.x, _diana.transform.position.y - 2 * _tiempoCaida * Time.deltaTime, _diana.transform.position.z);
         _diana.transform.position = posTarget;
         _diana.transform.Rotate(new Vector3(90, 360, 90) * Time.deltaTime);
         _tiempoCaida += Time.deltaTime;

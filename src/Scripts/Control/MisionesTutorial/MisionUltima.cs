@@ -78,11 +78,6 @@ public class MisionUltima : Mision {
 
     IEnumerator ExitoCoroutine() {
         _player.CambiarModo(PlayerControl.ControlMode.NoControl);
-        Analytics.CustomEvent("MisionTutorialCompletada2",
-            new Dictionary<string, object>
-            {
-                { "mision_number", "Tutorial_" + _ordenLocucion }
-            });
         _instructor._locucionAudioSource.clip = ListaLocuciones.instance._exitos[2];
         _instructor._locucionAudioSource.Play();
         PlayerPrefs.SetInt("TutoTerminado", 1);

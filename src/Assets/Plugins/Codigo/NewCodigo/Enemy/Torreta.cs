@@ -25,7 +25,7 @@ public class Torreta : StateMachine, iDamageable
     public float _vida = 1000000;
 
     //Distancia a la que empieza el combate
-    public float _distanciaAlPlayer = 8;
+    public float _distanciaAlPlayer = 50;
 
     private void Awake()
     {
