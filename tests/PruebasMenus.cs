@@ -134,6 +134,8 @@ public class PruebasMenus : PruebaMotor
             ControlMenu control = Crear<ControlMenu>("ControlMenu");
             control.controllerPivot = new GameObject("Pivot");
             Campo(control, "m_VrInput", m.vrInput);
+            Campo(control, "m_ExclusionLayers", (LayerMask)(1 << Mundo.CapaPlayer));
+            new GameObject("Cuerpo") { layer = Mundo.CapaPlayer }.AddComponent<BoxCollider>().transform.position = new Vector3(0, 0, 5);
             item = Crear<BoxCollider>("Boton").gameObject.AddComponent<VRInteractiveItem>();
             item.transform.position = new Vector3(0, 0, 10);
             sonido = item.gameObject.AddComponent<MenuButtonSound>();
@@ -154,6 +156,9 @@ public class PruebasMenus : PruebaMotor
         Assert.Equal(1, clicks);
         Assert.True(sonido._audioSourceClick.isPlaying);
         Engine.SetDaydream(true, Quaternion.Euler(0, 90, 0));
+        Engine.Step();
+        Assert.False(item.IsOver);
+        Engine.SetDaydream(false, Quaternion.identity);
         Engine.Step();
         Assert.False(item.IsOver);
         item._disabledEvents = true;

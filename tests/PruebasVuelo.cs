@@ -63,7 +63,7 @@ public class PruebasVuelo : PruebaMotor
         Assert.InRange(energia - p._Energia, 200, 300);
         m.niebla._AlturaMax = 1000;
 
-        // Al cruzar el CambiadorModo pasa a combate: velocidad de combate, mitad de perdida, HUD de combate
+        // Al cruzar el CambiadorModo pasa a combate: velocidad de combate, mitad de perdida, HUD de combate; mirando arriba sube
         p.transform.position = new Vector3(0, 50, 190);
         Engine.StepSeconds(2);
         Assert.Equal(PlayerControl.ControlMode.Combate, p.GetModo());
@@ -71,9 +71,12 @@ public class PruebasVuelo : PruebaMotor
         Assert.False(m.hud._HUDVuelo.activeSelf);
         energia = p._Energia;
         z = (int)p.transform.position.z;
+        float y = p.transform.position.y;
+        m.ojos.localEulerAngles = new Vector3(-30, 0, 0);
         Engine.StepSeconds(1);
         Assert.Equal(5, energia - p._Energia, 1);
         Assert.InRange(p.transform.position.z - z, 9, 11);
+        Assert.InRange(p.transform.position.y - y, 0.3f, 1);
         z = (int)p.transform.position.z;
         Engine.PressKey(KeyCode.Z);
         Engine.StepSeconds(1);

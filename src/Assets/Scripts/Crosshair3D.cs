@@ -88,14 +88,14 @@ public class Crosshair3D : MonoBehaviour
 
 			float[] _distanciasHit = new float[]{1000.0f,1000.0f,1000.0f,1000.0f};
 
-			Ray _ray1 = new Ray(origin, direction * fixedDepth + Vector3.up * _offsetDeRays);
-			Ray _ray2 = new Ray(origin, direction * fixedDepth + Vector3.up * -_offsetDeRays + Vector3.right * _offsetDeRays);
-			Ray _ray3 = new Ray(origin, direction * fixedDepth + Vector3.up * -_offsetDeRays + Vector3.right * -_offsetDeRays);
+			Ray _ray1 = new Ray(origin, direction * fixedDepth + cameraController.transform.up * _offsetDeRays);
+			Ray _ray2 = new Ray(origin, direction * fixedDepth + cameraController.transform.up * -_offsetDeRays + cameraController.transform.right * _offsetDeRays);
+			Ray _ray3 = new Ray(origin, direction * fixedDepth + cameraController.transform.up * -_offsetDeRays + cameraController.transform.right * -_offsetDeRays);
 			Ray _ray4 = new Ray(origin, direction * fixedDepth);
 
-			Debug.DrawRay(origin, direction * fixedDepth + Vector3.up * _offsetDeRays, Color.magenta);
-			Debug.DrawRay(origin, direction * fixedDepth + Vector3.up * -_offsetDeRays + Vector3.right * _offsetDeRays, Color.magenta);
-			Debug.DrawRay(origin, direction * fixedDepth + Vector3.up * -_offsetDeRays + Vector3.right * -_offsetDeRays, Color.magenta);
+			Debug.DrawRay(origin, direction * fixedDepth + cameraController.transform.up * _offsetDeRays, Color.magenta);
+			Debug.DrawRay(origin, direction * fixedDepth + cameraController.transform.up * -_offsetDeRays + cameraController.transform.right * _offsetDeRays, Color.magenta);
+			Debug.DrawRay(origin, direction * fixedDepth + cameraController.transform.up * -_offsetDeRays + cameraController.transform.right * -_offsetDeRays, Color.magenta);
 			Debug.DrawRay(origin, direction * fixedDepth, Color.magenta);
 
 			// cast a ray from the controller's origin forward
@@ -131,7 +131,7 @@ public class Crosshair3D : MonoBehaviour
 					if (_apuntableAux != null)
 					{
 
-						_apuntableAux = hit[3].collider.GetComponent<Apuntable>();
+						_apuntableAux = hit[3].collider.GetComponentInParent<Apuntable>();
 
 						if (_apuntableAux != null)
 						{

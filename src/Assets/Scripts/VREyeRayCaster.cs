@@ -69,7 +69,7 @@ namespace VRStandardAssets.Utils
             if (GvrController.State != GvrConnectionState.Connected)
             {
                 controllerPivot.SetActive(false);
-
+                return;
             }
             controllerPivot.SetActive(true);
             // Orient the indicator to match the controller's orientation.
@@ -79,7 +79,7 @@ namespace VRStandardAssets.Utils
             RaycastHit hit;
             Vector3 dir = GvrController.Orientation * Vector3.forward; //Adding controller orientation vector to the pointer
                                                                        // Check to see if the ray hits anything.
-            if (Physics.Raycast(Vector3.zero, dir, out hit)) 
+            if (Physics.Raycast(Vector3.zero, dir, out hit, m_RayLength, ~m_ExclusionLayers)) 
             {
                 // Get the interactible gameObject (graph button)
                 VRInteractiveItem interactible = hit.collider.GetComponent<VRInteractiveItem>();

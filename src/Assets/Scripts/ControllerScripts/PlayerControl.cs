@@ -284,7 +284,7 @@ public class PlayerControl : MonoBehaviour, iDamageable
 
         if(_modoAfterNoControl != ControlMode.NoControl)
         {
-            if ((_orientacionVision.transform.eulerAngles.y > 0 && _orientacionVision.transform.eulerAngles.y < 15) || (_orientacionVision.transform.eulerAngles.y > 345 && _orientacionVision.transform.eulerAngles.y < 360))
+            if ((_orientacionVision.transform.eulerAngles.y >= 0 && _orientacionVision.transform.eulerAngles.y < 15) || (_orientacionVision.transform.eulerAngles.y > 345 && _orientacionVision.transform.eulerAngles.y < 360))
             {
                 if(_tapaTrasera != null)
                 {
@@ -403,7 +403,7 @@ public class PlayerControl : MonoBehaviour, iDamageable
         {
             multCancelarMovimiento = 0.2f;
         }
-        Vector3 movimientoArriba = (_direccion * Time.deltaTime * _velocidadCombate) + Vector3.up * _direccion.y;
+        Vector3 movimientoArriba = (_direccion * Time.deltaTime * _velocidadCombate) + Vector3.up * _direccion.y * Time.deltaTime;
         _controller.Move(movimientoArriba * multCancelarMovimiento);
         _controller.detectCollisions = true;
 
