@@ -97,6 +97,7 @@ public class PruebasMundo : PruebaMotor
             cinta._compi = Crear<StatePatternCompi>("Compi");
             cinta._compi._playerControl = m.jugador;
             cinta._compi._animator = cinta._compi.gameObject.AddComponent<Animator>();
+            Crear<CintaTransportadora>("SinBloques")._crearAlInicio = false;
         });
         Engine.Step();
         Transform[] hijos = cinta.transform.Cast<Transform>().ToArray();
@@ -104,8 +105,8 @@ public class PruebasMundo : PruebaMotor
         Assert.Equal(100, hijos[2].position.z);
         Assert.Equal(hijos[1].Find("RutaCompi").GetChild(0).GetComponent<RutaTarget>(), hijos[0].Find("RutaCompi").GetChild(1).GetComponent<RutaTarget>()._nextTarget);
         Assert.Equal(hijos[0].Find("RutaCompi").GetChild(0).GetComponent<RutaTarget>(), cinta._compi._nextTarget);
-        Engine.StepSeconds(4);
-        Assert.Equal(new[] { 50f, 100, 150 }, cinta.transform.Cast<Transform>().Select(h => h.position.z));
+        Engine.StepSeconds(6);
+        Assert.Equal(new[] { 100f, 150, 200 }, cinta.transform.Cast<Transform>().Select(h => h.position.z));
     }
 
     static Obstaculo Obstaculo(string nombre, params Vector3[] ocupacion)

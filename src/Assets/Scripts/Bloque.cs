@@ -48,7 +48,7 @@ public class Bloque : MonoBehaviour {
     {
 
         float rng = Random.Range(0, _probabilidadMax);
-        int indexRuta = -1;
+        int indexRuta = _rangosProbabilidades.Length - 1;
         int i;
         for (i = 0; i < _rangosProbabilidades.Length; i++)
         {
@@ -59,7 +59,7 @@ public class Bloque : MonoBehaviour {
             }
         }
 
-        return _posiblesBloques[i];
+        return _posiblesBloques[indexRuta];
     }
 
 }

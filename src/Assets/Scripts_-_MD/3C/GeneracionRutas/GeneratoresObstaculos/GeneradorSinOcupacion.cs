@@ -43,7 +43,7 @@ public class GeneradorSinOcupacion : ListaDeProbabilidades {
 				_multiprobabilidades = new ElementoProbabilidad[_posiblesElementos.Length];
 			}
 
-			for(int i = 0; i < _posiblesElementos.Length; i++){
+			for(int i = 0; i < _multiprobabilidades.Length; i++){
 				if(_multiprobabilidades[i] == null){
 					_multiprobabilidades[i] = new ElementoProbabilidad(new float[]{_probabilidades[i]});
 				}

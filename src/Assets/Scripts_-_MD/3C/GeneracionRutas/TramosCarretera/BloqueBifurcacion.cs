@@ -35,7 +35,7 @@ public class BloqueBifurcacion : BloquePadre {
 	
 	public override BloquePadre getBloqueSiguiente(){
 		float random = Random.Range(0,_probabilidadMax);
-		int indice = -1;
+		int indice = _rangosProbabilidades.Length - 1;
 		for (int i = 0; i < _rangosProbabilidades.Length; i++) {
 			if(random < _rangosProbabilidades[i]){
 				indice = i;

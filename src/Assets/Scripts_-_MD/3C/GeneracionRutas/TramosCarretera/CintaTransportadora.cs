@@ -51,7 +51,7 @@ public class CintaTransportadora : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	
+		if(!_crearAlInicio) return;
 		Vector2 posPlayer = new Vector2(_player.transform.position.x,_player.transform.position.z);
 		Vector2 posNextActual = new Vector2(_nextActual.position.x,_nextActual.position.z);
 		if(Vector2.Distance(posPlayer,posNextActual) < 25f){
@@ -68,7 +68,7 @@ public class CintaTransportadora : MonoBehaviour {
 			bloqueInstance.transform.parent = transform;
 			_indiceUltimo = _indicePrimero;
 			_indicePrimero = (_indicePrimero+1)%_numeroBloques;
-			_nextActual = bloqueUltimo._nextPoint;
+			_nextActual = _MisBloques[_indicePrimero]._nextPoint;
 			bloqueUltimo.SetNextRuta(bloqueInstance.GetPrimeroRuta());
 		}
 	}

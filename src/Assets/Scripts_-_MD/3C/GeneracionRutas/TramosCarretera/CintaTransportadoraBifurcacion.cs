@@ -141,7 +141,7 @@ public class CintaTransportadoraBifurcacion : MonoBehaviour {
 			BloquePadre bloque = (BloquePadre)Instantiate(bloqueAnterior.getBloqueSiguiente(), posicion, rotacion);
 			bloque.transform.parent = transform;
 			if(_MisBloques[i] != null){
-				Destroy(_MisBloques[i].gameObject);
+				StartCoroutine(DestroyConRetraso(_MisBloques[i].gameObject));
 			}
 			_MisBloques[i] = bloque;
 			
