@@ -37,9 +37,11 @@ public class PruebasMenus : PruebaMotor
         BotonBuy comprar = null;
         LoadingInstrucciones instrucciones = null;
         GameObject segundoSingleton = null;
+        int menus = 0;
         Engine.RegisterScene("GamepadWarning", () => Escena());
         Engine.RegisterScene("Menu", () => Escena(r =>
         {
+            menus++;
             segundoSingleton = Singleton();
             tuto = Crear<ComprobarTutoTerminado>("Tuto");
             tuto._botonTrainingDay = new GameObject("TrainingDay");
@@ -73,16 +75,18 @@ public class PruebasMenus : PruebaMotor
         {
             CambiaEscena cambia = Crear<CambiaEscena>("Cambia");
             cambia._escena = "Mision1";
+            cambia._conBoton = true;
             Campo(cambia, "m_CameraFade", r._cameraFade);
         }));
         GameObject singleton = null;
         Engine.Build(() => singleton = Singleton());
         Engine.LoadSceneNow("GamepadWarning");
 
-        // Con un gamepad, el aviso da paso al menu; el singleton sobrevive y el segundo se quita
-        Engine.ConnectControllers(OVRInput.Controller.Gamepad);
+        // Con un gamepad (y el mando), el aviso da paso al menu una vez; el singleton sobrevive y el segundo se quita
+        Engine.ConnectControllers(OVRInput.Controller.Gamepad | OVRInput.Controller.Remote);
         Engine.StepSeconds(9);
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, menus);
         Assert.True(singleton);
         Assert.Equal(singleton.GetComponent<SingletonEntreEscenas>(), SingletonEntreEscenas.Instance);
         Assert.False(segundoSingleton);

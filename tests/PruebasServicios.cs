@@ -24,7 +24,7 @@ public class PruebasServicios : PruebaMotor
         Jugar("bob", 800);
         Jugar("carlos_el_del_nombre_largo", 300);
         Jugar("ana", 500);
-        PlayerPrefs.SetString("UserID", "ana");
+        PlayerPrefs.SetString("UserID", "gana");
         ManagerLeaderBoard leaderboards = null;
         LeaderboardEntryListGO[] listas = null;
         BotonMision[] pestanas = null;
@@ -127,7 +127,7 @@ public class PruebasServicios : PruebaMotor
         Engine.SetPlayGamesUser("ana");
         iniciar();
         Engine.StepSeconds(0.5f);
-        Assert.Equal("ana", PlayerPrefs.GetString("UserID"));
+        Assert.Equal("gana", PlayerPrefs.GetString("UserID"));
         Assert.False(PlayerPrefs.HasKey("totalEnergizers"));
         morir(1, 500);
         Assert.Equal(2, PlayerPrefs.GetInt("Mision1DistanceRank"));
@@ -143,6 +143,6 @@ public class PruebasServicios : PruebaMotor
         Engine.SetPlayGamesUser(null);
         iniciar();
         Engine.StepSeconds(0.5f);
-        Assert.Equal("bob", PlayerPrefs.GetString("UserID"));
+        Assert.Equal("gbob", PlayerPrefs.GetString("UserID"));
     }
 }

@@ -120,7 +120,7 @@ public class PruebasMuerte : PruebaMotor
     {
         PruebasServicios.Jugar("bob", 5000);
         PruebasServicios.Jugar("ana", 10);
-        PlayerPrefs.SetString("UserID", "ana");
+        PlayerPrefs.SetString("UserID", "gana");
         PlayerPrefs.SetInt("totalEnergizers", 10);
         PlayerPrefs.SetFloat("Mision1TotalDistance", 100);
         PlayerPrefs.SetFloat("Mision1Distance", 20);
@@ -179,7 +179,7 @@ public class PruebasMuerte : PruebaMotor
 
         // La partida queda guardada: otro arranque la lee de disco
         PlayerPrefs.DeleteAll();
-        PlayerPrefs.SetString("UserID", "ana");
+        PlayerPrefs.SetString("UserID", "gana");
         new GameData().LoadGame();
         Assert.Equal(12, PlayerPrefs.GetInt("totalEnergizers"));
         Assert.Equal(100 + z, PlayerPrefs.GetFloat("Mision1TotalDistance"), 2);

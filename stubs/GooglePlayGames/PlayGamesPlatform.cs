@@ -1,7 +1,8 @@
 // Stand-in for Google Play Games (a sign-in and leaderboard service) and Unity's Social API. It does the
 // work in memory: sign-in succeeds for the user name the host sets (Engine.SetPlayGamesUser) and fails
-// when none is set; each user's best score per leaderboard is kept; LoadScores ranks them. As the real
-// service, every answer comes on a later frame (Engine.Responder), in the order asked.
+// when none is set; as in the service, a player's id is not the name ("g" and the name here); each user's
+// best score per leaderboard is kept; LoadScores ranks them. As the real service, every answer comes on a
+// later frame (Engine.Responder), in the order asked.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -95,7 +96,7 @@ namespace GooglePlayGames
     class Usuario : ILocalUser
     {
         public string userName { get; set; }
-        public string id { get { return userName; } }
+        public string id { get { return "g" + userName; } }
         public bool authenticated { get; set; }
         public void Authenticate(Action<bool> callback)
         {
@@ -106,7 +107,7 @@ namespace GooglePlayGames
                 if (authenticated)
                 {
                     userName = nombre;
-                    PlayGamesPlatform.Instance._conocidos.Add(nombre);
+                    PlayGamesPlatform.Instance._conocidos[id] = nombre;
                 }
                 callback(authenticated);
             });
@@ -120,7 +121,7 @@ namespace GooglePlayGames
         static PlayGamesPlatform() { Engine.OnReset += () => { _instancia = null; _usuarioDelHost = null; Social.Reiniciar(); }; }
 
         readonly Usuario _local = new Usuario();
-        internal readonly HashSet<string> _conocidos = new HashSet<string>();
+        internal readonly Dictionary<string, string> _conocidos = new Dictionary<string, string>();
         readonly Dictionary<string, Dictionary<string, long>> _tablas = new Dictionary<string, Dictionary<string, long>>();
 
         public static bool DebugLogEnabled { get; set; }
@@ -152,7 +153,7 @@ namespace GooglePlayGames
 
         public void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback)
         {
-            Engine.Responder(() => callback(userIDs.Where(_conocidos.Contains).Select(u => (IUserProfile)new Usuario { userName = u }).ToArray()));
+            Engine.Responder(() => callback(userIDs.Where(_conocidos.ContainsKey).Select(u => (IUserProfile)new Usuario { userName = _conocidos[u] }).ToArray()));
         }
 
         public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection,

@@ -33,7 +33,7 @@ public class CambiaEscena : MonoBehaviour {
 
     void Update()
     {
-        if (Input.GetButtonUp("Fire1") || Input.GetButtonDown("RightShoulder") || GvrController.TouchDown)
+        if (_conBoton && (Input.GetButtonUp("Fire1") || Input.GetButtonDown("RightShoulder") || GvrController.TouchDown))
             StartCoroutine(CambiarEscena());
     }
 

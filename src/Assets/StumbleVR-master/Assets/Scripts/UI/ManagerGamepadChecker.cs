@@ -13,13 +13,14 @@ public class ManagerGamepadChecker : MonoBehaviour
 
     public bool _hayGamepad;
     public string _gamepadWarningMsg = "GamepadWarning";
+    bool _cambiandoEscena;
 
     // Update is called once per frame
     void Update()
     {
-        if (OVRInput.GetConnectedControllers() == OVRInput.Controller.Gamepad)
+        if ((OVRInput.GetConnectedControllers() & OVRInput.Controller.Gamepad) != 0)
         {
-            if (SceneManager.GetActiveScene().name == _gamepadWarningMsg) 
+            if (SceneManager.GetActiveScene().name == _gamepadWarningMsg && !_cambiandoEscena) 
                 StartCoroutine(CambiarEscena("Menu"));
             _hayGamepad = true;
         }
@@ -37,6 +38,7 @@ public class ManagerGamepadChecker : MonoBehaviour
         {
             yield break;
         }
+        _cambiandoEscena = true;
 
         yield return new WaitForSeconds(2f);
 

@@ -67,7 +67,7 @@ public class ManagerPlatform : MonoBehaviour {
 
     private void GetUsuarioPrimerEncendido()
     {
-        PlayerPrefs.SetString("UserID", Social.localUser.userName);
+        PlayerPrefs.SetString("UserID", Social.localUser.id);
         PlayerPrefs.SetString("PlayerName", Social.localUser.userName);
         RellenarComprasAndRecords();
     }
@@ -75,10 +75,10 @@ public class ManagerPlatform : MonoBehaviour {
     private void ComprobarCambioDeUsuario()
     {
         // Si no he cargado todavía de la nube, es decir, no soy el mismo usuario que se guardó la última vez que inició sesión
-        if (PlayerPrefs.GetString("UserID") != Social.localUser.userName)
+        if (PlayerPrefs.GetString("UserID") != Social.localUser.id)
         {
             PlayerPrefs.DeleteAll(); // Borro todos los datos locales del último usuario y cargo los de la nube
-            PlayerPrefs.SetString("UserID", Social.localUser.userName);
+            PlayerPrefs.SetString("UserID", Social.localUser.id);
             PlayerPrefs.SetString("PlayerName", Social.localUser.userName);
             RellenarComprasAndRecords();
             PlayerPrefs.Save();
