@@ -185,7 +185,6 @@ static class Program
         _torreta.gameObject.AddComponent<Animator>();
         _torreta.gameObject.AddComponent<Apuntable>();
         _torreta._vida = 1000;
-        _torreta._distanciaAlPlayer = 50;
         _torreta._velocidadAtaque = 1;
         _torreta._rotador = Crear<Transform>("Rotador", _torreta.transform, Vector3.up);
         _torreta._canion1 = Crear<Transform>("Canion1", _torreta._rotador, new Vector3(1, 0, -1));
