@@ -9,7 +9,7 @@ public class InstanciarGruposCoche : MonoBehaviour {
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform posGrupo = transform.GetChild(i);
-			GameObject cocheInstanciado = Instantiate(_grupoDeCoches, posGrupo.position, posGrupo.rotation) as GameObject;
+			GameObject cocheInstanciado = Instantiate(_grupoDeCoches, posGrupo.position, posGrupo.rotation);
 			cocheInstanciado.transform.parent = posGrupo;
 		}
 	}

@@ -93,7 +93,7 @@ public class SelectorArmaduras : MonoBehaviour {
 		if (_posicionArmadura.childCount > 0) {
 			Destroy (_posicionArmadura.GetChild (0).gameObject);
 		}
-		Armadura newArmadura = Instantiate (_managerArmadura._armaduras[_indiceActual], _posicionArmadura.position, _posicionArmadura.rotation) as Armadura;
+		Armadura newArmadura = Instantiate (_managerArmadura._armaduras[_indiceActual], _posicionArmadura.position, _posicionArmadura.rotation);
 		newArmadura.transform.parent = _posicionArmadura;
 		
 		_armaduraName.ActualizaTexto (newArmadura._nameID);

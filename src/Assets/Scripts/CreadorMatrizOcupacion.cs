@@ -20,7 +20,7 @@ public class CreadorMatrizOcupacion : MonoBehaviour
             {
                 for (int z = (int)_dimensionesMin.z; z < _dimensionesMax.z + 1; z++)
                 {
-                    EsferaOcupacion esferaOcupacion = Instantiate(_esferaOcupacion, transform.position + Vector3.right * x * _dimensionesEscala.x + Vector3.up * y * _dimensionesEscala.y + Vector3.forward * z * _dimensionesEscala.z, transform.rotation) as EsferaOcupacion;
+                    EsferaOcupacion esferaOcupacion = Instantiate(_esferaOcupacion, transform.position + Vector3.right * x * _dimensionesEscala.x + Vector3.up * y * _dimensionesEscala.y + Vector3.forward * z * _dimensionesEscala.z, transform.rotation);
                     esferaOcupacion._posicion = new Vector3(x, y, z);
                     esferaOcupacion.transform.parent = transform;
                     esferaOcupacion._seleccionada = objeto.Contiene(esferaOcupacion._posicion);

@@ -145,7 +145,7 @@ public class Disparador : MonoBehaviour {
 			if(Input.GetKey(KeyCode.Space) || Input.GetButton("RightShoulder") || Input.GetMouseButton(0) || GvrController.ClickButton)
 			{
 
-				Bala _balaAux = (Bala)Instantiate(_bala, _canion.position, _canion.rotation);
+				Bala _balaAux = Instantiate(_bala, _canion.position, _canion.rotation);
 
 				_balaAux._velocidadMS +=  _controller.velocity.magnitude;
 				_balaAux.transform.LookAt(_target.position);
@@ -185,7 +185,7 @@ public class Disparador : MonoBehaviour {
 				{
 					_animatorManos.SetTrigger("DisparoSecundario");
 
-					MisilDePlayer _misilAux = (MisilDePlayer)Instantiate(_misil, _canionSecundario.position, _canionSecundario.rotation);
+					MisilDePlayer _misilAux = Instantiate(_misil, _canionSecundario.position, _canionSecundario.rotation);
 
 					_misilAux._target = _mira.GetTarget();
 					_misilAux._offsetTarget = _mira.GetTarget().GetComponent<Apuntable>()._offset;

@@ -22,11 +22,11 @@ public abstract class CombatirDronEntrenamiento : IState
         Bala balaInstance = null;
         if (_disparandoCanionDerecho)
         {
-            balaInstance = (Bala)GameObject.Instantiate(_bala, _canionRight.position, _canionRight.rotation);
+            balaInstance = GameObject.Instantiate(_bala, _canionRight.position, _canionRight.rotation);
         }
         else
         {
-            balaInstance = (Bala)GameObject.Instantiate(_bala, _canionLeft.position, _canionLeft.rotation);
+            balaInstance = GameObject.Instantiate(_bala, _canionLeft.position, _canionLeft.rotation);
         }
         balaInstance._velocidadMS -= _jugador.GetComponent<CharacterController>().velocity.magnitude;
         balaInstance.transform.LookAt(_jugador.transform.position + new Vector3(Random.Range(-2, 2), Random.Range(-2, 2), Random.Range(0, 10)));

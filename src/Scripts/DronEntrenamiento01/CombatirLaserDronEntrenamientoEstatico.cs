@@ -41,7 +41,7 @@ public class CombatirLaserDronEntrenamientoEstatico : CombatirDronEntrenamiento
         Vector3 target = _player.transform.position + playerVel * 0.5f;
 
 
-        GameObject laserApuntado = (GameObject)GameObject.Instantiate(_laser, _canionCentral.position, _canionCentral.rotation);
+        GameObject laserApuntado = GameObject.Instantiate(_laser, _canionCentral.position, _canionCentral.rotation);
         laserApuntado.transform.parent = _canionCentral;
         _canionCentral.LookAt(target);
         _audioLaser.Play();

@@ -25,7 +25,7 @@ public class Energizador : MonoBehaviour
             GetComponent<Collider>().enabled = false;
             _player.SumarEnergia(_cantidadEnergia);
             _player.SumarMoneda();
-            GameObject oFx = (GameObject)Instantiate(_FX, transform.position, _FX.transform.rotation);
+            GameObject oFx = Instantiate(_FX, transform.position, _FX.transform.rotation);
             oFx.transform.parent = _player.transform;
         }
         else if (other.gameObject.layer == LayerMask.NameToLayer("Magnetismo"))

@@ -9,7 +9,7 @@ public class LeaderboardEntryListGO : MonoBehaviour {
 	public void AgregarEntry(int rank, string name, float score, string oculusID)
     {
         LeaderboardEntryGO newObj
-            = (LeaderboardEntryGO)Instantiate(_LeaderboardEntryGO,
+            = Instantiate(_LeaderboardEntryGO,
             transform.position
             + Vector3.up * _yOffset * transform.childCount,
             transform.rotation);

@@ -23,7 +23,7 @@ public class GeneradorObstaculoEnEspacio : IGenerador {
                 {
                     // Ocupamos el espacio para generaciones posteriores.
                     Ocupar(obstaculo, posicionEnMatriz, matrizAleatorio);
-                    Obstaculo nuevoObstaculo = (Obstaculo)Instantiate(obstaculo, posicionDeInstanciacion, transform.rotation);
+                    Obstaculo nuevoObstaculo = Instantiate(obstaculo, posicionDeInstanciacion, transform.rotation);
                     nuevoObstaculo.transform.parent = transform;
                     _hueco = true;
                 }
@@ -39,7 +39,7 @@ public class GeneradorObstaculoEnEspacio : IGenerador {
         int x = Random.Range((int)_limiteMinRango.x, (int)_limiteMaxRango.x + 1);
         int y = Random.Range((int)_limiteMinRango.y, (int)_limiteMaxRango.y + 1);
         int z = Random.Range((int)_limiteMinRango.z, (int)_limiteMaxRango.z + 1);
-        return new Vector3((float)x,(float)y,(float)z);
+        return new Vector3(x,y,z);
     }
 
     private Vector3 GetWorldPositionFromMatrixPosition(Vector3 posicionEnMatriz,MatrizGeneracionAleatoria matrizAleatorio)

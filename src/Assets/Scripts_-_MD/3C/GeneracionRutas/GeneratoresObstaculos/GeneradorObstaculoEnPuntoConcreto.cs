@@ -15,7 +15,7 @@ public class GeneradorObstaculoEnPuntoConcreto : IGenerador{
             {
                 // Ocupamos el espacio para generaciones posteriores.
                 Ocupar(obstaculo, _posicionEnMatriz, matrizAleatorio);
-                Obstaculo nuevoObstaculo = (Obstaculo)Instantiate(obstaculo, transform.position, transform.rotation);
+                Obstaculo nuevoObstaculo = Instantiate(obstaculo, transform.position, transform.rotation);
                 nuevoObstaculo.transform.parent = transform;
                 _hueco = true;
             }

@@ -25,7 +25,7 @@ public class GeneradorSinOcupacion : ListaDeProbabilidades {
 	public void Generar(){
 		CopiarProbabilidadesAntiguas();
         InicializarProbabilidades();
-		Transform gameObjInstancia = (Transform)Instantiate(_posiblesElementos[SeleccionaIndiceAleatorio()], transform.position, transform.rotation);
+		Transform gameObjInstancia = Instantiate(_posiblesElementos[SeleccionaIndiceAleatorio()], transform.position, transform.rotation);
 		gameObjInstancia.parent = transform;
 
 	}

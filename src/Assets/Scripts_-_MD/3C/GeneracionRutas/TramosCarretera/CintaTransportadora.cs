@@ -27,7 +27,7 @@ public class CintaTransportadora : MonoBehaviour {
             Vector3 posicion = Vector3.zero;
             Quaternion rotacion = transform.rotation;
 
-            Bloque bloque = (Bloque)Instantiate(_BloquesIniciales[randIndex], posicion, rotacion);
+            Bloque bloque = Instantiate(_BloquesIniciales[randIndex], posicion, rotacion);
             bloque.transform.parent = transform;
             _MisBloques[0] = bloque;
 
@@ -40,7 +40,7 @@ public class CintaTransportadora : MonoBehaviour {
                 posicion = posInst.position;
                 rotacion = posInst.rotation;
 
-                bloque = (Bloque)Instantiate(bloqueAnterior.getBloqueSiguiente(), posicion, rotacion);
+                bloque = Instantiate(bloqueAnterior.getBloqueSiguiente(), posicion, rotacion);
                 bloque.transform.parent = transform;
                 _MisBloques[i] = bloque;
 
@@ -62,7 +62,7 @@ public class CintaTransportadora : MonoBehaviour {
 			posicion = posInst.position;
 			rotacion = posInst.rotation;
 
-			Bloque bloqueInstance = (Bloque)Instantiate(_MisBloques[_indiceUltimo].getBloqueSiguiente(),posicion,rotacion);
+			Bloque bloqueInstance = Instantiate(_MisBloques[_indiceUltimo].getBloqueSiguiente(),posicion,rotacion);
 			StartCoroutine(DestroyConRetraso(_MisBloques[_indicePrimero].gameObject));
 			_MisBloques[_indicePrimero] = bloqueInstance;
 			bloqueInstance.transform.parent = transform;

@@ -84,7 +84,7 @@ public class CintaTransportadoraBifurcacion : MonoBehaviour {
 					posicion = posInst.position;
 					rotacion = posInst.rotation;
 					
-					BloquePadre bloqueInstance = (BloquePadre)Instantiate(bloqueUltimo.getBloqueSiguiente(),posicion,rotacion);
+					BloquePadre bloqueInstance = Instantiate(bloqueUltimo.getBloqueSiguiente(),posicion,rotacion);
 					StartCoroutine(DestroyConRetraso(_MisBloques[_indicePrimero].gameObject));
 					_MisBloques[_indicePrimero] = bloqueInstance;
 					bloqueInstance.transform.parent = transform;
@@ -138,7 +138,7 @@ public class CintaTransportadoraBifurcacion : MonoBehaviour {
 			posicion = posInst.position;
 			rotacion = posInst.rotation;
 			
-			BloquePadre bloque = (BloquePadre)Instantiate(bloqueAnterior.getBloqueSiguiente(), posicion, rotacion);
+			BloquePadre bloque = Instantiate(bloqueAnterior.getBloqueSiguiente(), posicion, rotacion);
 			bloque.transform.parent = transform;
 			if(_MisBloques[i] != null){
 				StartCoroutine(DestroyConRetraso(_MisBloques[i].gameObject));

@@ -11,7 +11,7 @@ public class InstanciarEnemigoTerrestre01 : MonoBehaviour {
 	void Awake () {
 		
 		int index = Random.Range(0,_posicionesDeInstanciacion.Length);
-		DronTerrestre01 enemigoInstanciado =  (DronTerrestre01)Instantiate(_enemigo, _posicionesDeInstanciacion[index].position, _posicionesDeInstanciacion[index].rotation);
+		DronTerrestre01 enemigoInstanciado =  Instantiate(_enemigo, _posicionesDeInstanciacion[index].position, _posicionesDeInstanciacion[index].rotation);
 		enemigoInstanciado._posicionPatrullaA = _PatrullaA;
 		enemigoInstanciado._posicionPatrullaB = _PatrullaB;
 		enemigoInstanciado.transform.parent = _posicionesDeInstanciacion[index];
