@@ -24,7 +24,6 @@ public class LaserDamage : MonoBehaviour {
 	void Update () {
 
 		RaycastHit hit;
-		hit = new RaycastHit();
 		Ray ray = new Ray(transform.position, transform.forward);
 		if (Physics.Raycast(ray, out hit, _f3dbeam.beamLength, _layerMask))
 		{

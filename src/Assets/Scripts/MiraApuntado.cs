@@ -23,8 +23,6 @@ public class MiraApuntado : MonoBehaviour {
 		if(_target != null)
 		{
 
-			Vector3 _direccionACamara = Vector3.forward * -1.0f;
-
 			Apuntable _apuntableAux = _target.GetComponent<Apuntable>();
 
 			if(_apuntableAux != null)

@@ -498,7 +498,6 @@ public class PlayerControl : MonoBehaviour, iDamageable
             case PlayerControl.ControlMode.NoControl:
                 break;
             case PlayerControl.ControlMode.Vuelo:
-                GameObject go = hit.gameObject;
                 if (_diferenciaVelocidadEnFrame > -6)
                 {
                     RecibeDamage(2000 * Time.deltaTime, hit.point);

@@ -200,7 +200,6 @@ public class ManagerLeaderBoard : MonoBehaviour {
         }
 
         Social.LoadUsers(ids.ToArray(), (Users) => {
-            string userId = PlayerPrefs.GetString("UserID");
             // Mostrar las entradas
             foreach (IScore score in entries.Scores)
             {

@@ -57,7 +57,6 @@ public class Muerte : MonoBehaviour {
             " distance " + gameData.Mision1Distance.ToString());
 
         // Si estas logeado, guardar datos en Google Play y comprobar rankings
-        byte[] dataE9 = ByteArrayToString.GetBytes(PlayerPrefs.GetString("PlayerName"));
         if (misionNumber == 1)
         {
             Social.ReportScore(System.Convert.ToInt32(distanciaRecorrida), "YOUR_DISTANCE_LEADERBOARD_ID", WriteEntryCallback);
