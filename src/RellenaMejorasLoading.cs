@@ -18,8 +18,8 @@ public class RellenaMejorasLoading : MonoBehaviour {
 	void Start ()
 	{
 		ManagerArmadura managerArmadura = SingletonEntreEscenas.Instance.GetComponent<ManagerArmadura>();
-		Armadura newBestArmadura = managerArmadura._armaduras[managerArmadura.GetIndiceEquipado()];
-		RellenarZonaMejorasArmadura(newBestArmadura);
+		Armadura armaduraEquipada = managerArmadura._armaduras[managerArmadura.GetIndiceEquipado()];
+		RellenarZonaMejorasArmadura(armaduraEquipada);
 
 	}
 

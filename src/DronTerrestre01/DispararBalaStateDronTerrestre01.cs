@@ -20,7 +20,7 @@ public class DispararBalaStateDronTerrestre01 : IState
     float _velocidadAtaque = 0.5f;
     bool _disparandoCanionDerecho = true;
 
-    bool _detenAtaque = true;
+    bool _atacando = true;
 
     public DispararBalaStateDronTerrestre01(DronTerrestre01 stp)
     {
@@ -39,7 +39,7 @@ public class DispararBalaStateDronTerrestre01 : IState
     {
         if (_player.transform.position.z > _enemy.transform.position.z)
         {
-            _detenAtaque = false;
+            _atacando = false;
         }
     }
 
@@ -50,7 +50,7 @@ public class DispararBalaStateDronTerrestre01 : IState
 
         _enemy.transform.eulerAngles = new Vector3(rotAux.x, _enemy.transform.eulerAngles.y, rotAux.z);
 
-        if (_detenAtaque)
+        if (_atacando)
         {
             Ataque();
         }

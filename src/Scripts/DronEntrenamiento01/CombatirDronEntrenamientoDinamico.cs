@@ -49,10 +49,10 @@ public class CombatirDronEntrenamientoDinamico : CombatirDronEntrenamiento
         float posicionSinX = Mathf.Sin(_posicionSinusoidal) * _amplitudHorizontal;
         float posicionSinY = Mathf.Sin(_posicionSinusoidal * 2) * _amplitudVertical;
         target = target + Vector2.right * posicionSinX + Vector2.up * posicionSinY;
-        float angle = Vector2.Distance(new Vector2(_dron.transform.position.x, _dron.transform.position.y), target);
+        float distancia = Vector2.Distance(new Vector2(_dron.transform.position.x, _dron.transform.position.y), target);
         float velocidadSlerp = 7;
         float velocidadDelFrame = velocidadSlerp * Time.deltaTime;
-        float porcentajeDeVelMov = velocidadDelFrame / angle;
+        float porcentajeDeVelMov = velocidadDelFrame / distancia;
         _dron.transform.position = new Vector3(Mathf.Lerp(_dron.transform.position.x, target.x, porcentajeDeVelMov), Mathf.Lerp(_dron.transform.position.y, target.y, porcentajeDeVelMov), _jugador.transform.position.z + _distanciaCombate);
     }
 

@@ -21,12 +21,12 @@ public class DesplegarDronEntrenamiento01Dinamico : DesplegarDronEntrenamiento01
     public override void LateUpdateState()
     {
         Vector3 target = _player.transform.position + Vector3.forward * _distanciaCombate;
-        float angle = Vector3.Distance(_enemy.transform.position, target);
+        float distancia = Vector3.Distance(_enemy.transform.position, target);
         float velocidadSlerp = 75;
         float velocidadDelFrame = velocidadSlerp * Time.deltaTime;
-        float porcentajeDeVelMov = velocidadDelFrame / angle;
+        float porcentajeDeVelMov = velocidadDelFrame / distancia;
         _enemy.transform.position = Vector3.Lerp(_enemy.transform.position, target, porcentajeDeVelMov);
-        if (angle < _distanciaCombate)
+        if (distancia < _distanciaCombate)
         {
             _enemy.CambiaEstado(_enemy._combateState);
         }

@@ -16,8 +16,8 @@ public class DesplegarDronEntrenamiento01Estatico : DesplegarDronEntrenamiento01
     public override void UpdateState()
     {
         _enemy.transform.LookAt(_player.transform.position);
-        float angle = Vector3.Distance(_enemy.transform.position, _player.transform.position);
-        if (angle < _distanciaCombate)
+        float distancia = Vector3.Distance(_enemy.transform.position, _player.transform.position);
+        if (distancia < _distanciaCombate)
         {
             _enemy.CambiaEstado(_enemy._combateState);
         }

@@ -6,7 +6,7 @@ public class LODParaSkinned : MonoBehaviour, IActivable
     public Mesh[] _mallas;
     public float[] _distancias;
     private PlayerControl _player;
-    private SkinnedMeshRenderer _meshFilter;
+    private SkinnedMeshRenderer _skinnedMeshRenderer;
     private float distanciaActual;
     private int indiceLOD;
 
@@ -14,8 +14,8 @@ public class LODParaSkinned : MonoBehaviour, IActivable
     void Start()
     {
         _player = ManagerReferencias.instance._playerControl;
-        _meshFilter = GetComponent<SkinnedMeshRenderer>();
-        _meshFilter.sharedMesh = _mallas[0];
+        _skinnedMeshRenderer = GetComponent<SkinnedMeshRenderer>();
+        _skinnedMeshRenderer.sharedMesh = _mallas[0];
         enabled = false;
     }
 
@@ -36,7 +36,7 @@ public class LODParaSkinned : MonoBehaviour, IActivable
 
         if (indiceAnterior != indiceLOD)
         {
-            _meshFilter.sharedMesh = _mallas[indiceLOD];
+            _skinnedMeshRenderer.sharedMesh = _mallas[indiceLOD];
             if (indiceLOD == 0)
             {
                 enabled = false;

@@ -7,7 +7,7 @@ public class LODParaSkinned2 : MonoBehaviour
     public SkinnedMeshRenderer[] _mallas;
     public float[] _distancias;
     private PlayerControl _player;
-    private SkinnedMeshRenderer _meshFilter;
+    private SkinnedMeshRenderer _skinnedMeshRenderer;
     private float distanciaActual;
     private int indiceLOD;
 
@@ -15,7 +15,7 @@ public class LODParaSkinned2 : MonoBehaviour
     void Start()
     {
         _player = ManagerReferencias.instance._playerControl;
-        _meshFilter = GetComponentInChildren<SkinnedMeshRenderer>();
+        _skinnedMeshRenderer = GetComponentInChildren<SkinnedMeshRenderer>();
         StartCoroutine(DebugLod());
     }
 
@@ -50,13 +50,13 @@ public class LODParaSkinned2 : MonoBehaviour
 
     public void UpdateMeshRenderer(SkinnedMeshRenderer newMeshRenderer)
     {
-        _meshFilter.sharedMesh = newMeshRenderer.sharedMesh;
+        _skinnedMeshRenderer.sharedMesh = newMeshRenderer.sharedMesh;
         Transform[] bonesCombinados = transform.GetComponentsInChildren<Transform>(true);
         Transform[] bones = new Transform[newMeshRenderer.bones.Length];
         for(int boneOrder = 0; boneOrder < newMeshRenderer.bones.Length; ++boneOrder)
         {
             bones[boneOrder] = System.Array.Find(bonesCombinados, t => t.name == newMeshRenderer.bones[boneOrder].name);
         }
-        _meshFilter.bones = bones;
+        _skinnedMeshRenderer.bones = bones;
     }
 }

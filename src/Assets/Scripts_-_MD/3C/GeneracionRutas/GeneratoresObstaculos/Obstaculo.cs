@@ -5,8 +5,8 @@ public class Obstaculo : MonoBehaviour {
 	public List<Vector3> ocupacion;
 
 	public bool Contiene(Vector3 posicion){
-		foreach(Vector3 posiocionOcupada in ocupacion){
-			if(posicion.x == posiocionOcupada.x && posicion.y == posiocionOcupada.y && posicion.z == posiocionOcupada.z){
+		foreach(Vector3 posicionOcupada in ocupacion){
+			if(posicion.x == posicionOcupada.x && posicion.y == posicionOcupada.y && posicion.z == posicionOcupada.z){
 				return true;
 			}
 		}
