@@ -236,7 +236,7 @@ public class EscenaMuerte : MonoBehaviour {
         if (rank == 1)
         {
             _audioBestRank.Play();
-            _rank.text = 1 + "";
+            _rank.text = rank + "";
             _iconRenderer.material.SetTexture("_MainTex", _bestRankTexture);
             _textoNewRecord.gameObject.SetActive(false);
             _textoSystemFailure.gameObject.SetActive(false);
