@@ -42,7 +42,7 @@ public class PruebasArmaduras : PruebaMotor
     }
 
     [Fact]
-    public void J23_Mejoras()
+    public void Mejoras()
     {
         Armadura a = Armadura("ARMOR_1");
         Assert.Equal(new[] { false, false, true }, Partida(a, 1, 3, 200, 2));
@@ -63,7 +63,7 @@ public class PruebasArmaduras : PruebaMotor
     }
 
     [Fact]
-    public void J24_SelectorDeArmaduras()
+    public void SelectorDeArmaduras()
     {
         SelectorArmaduras selector = null;
         SelectorMano mano = null;

@@ -20,7 +20,7 @@ public class PruebasDisparo : PruebaMotor
     }
 
     [Fact]
-    public void J5_Disparar()
+    public void Disparar()
     {
         Montar(false, new Vector3(0, 50, 15));
         Engine.PressKey(KeyCode.Space);
@@ -56,7 +56,7 @@ public class PruebasDisparo : PruebaMotor
     }
 
     [Fact]
-    public void J6_FijarYDispararMisil()
+    public void FijarYDispararMisil()
     {
         Montar(false, new Vector3(0, 50, 15));
         Material marca = _m.mira._miraApuntado._miraApuntadoMat;
@@ -99,7 +99,7 @@ public class PruebasDisparo : PruebaMotor
     }
 
     [Fact]
-    public void J12_CompuertaDisparable()
+    public void CompuertaDisparable()
     {
         Mundo m = null;
         CompuertaDisparable compuerta = null;

@@ -10,7 +10,7 @@ public class PruebasEnemigos : PruebaMotor
     }
 
     [Fact]
-    public void J9_Torreta()
+    public void Torreta()
     {
         Mundo m = null;
         Torreta torreta = null;
@@ -53,7 +53,7 @@ public class PruebasEnemigos : PruebaMotor
     }
 
     [Fact]
-    public void J10_DronTerrestre()
+    public void DronTerrestre()
     {
         Mundo m = null;
         Engine.Build(() =>
@@ -126,7 +126,7 @@ public class PruebasEnemigos : PruebaMotor
     }
 
     [Fact]
-    public void J11_DronesDeEntrenamiento()
+    public void DronesDeEntrenamiento()
     {
         Mundo m = null;
         DronEntrenamiento01Dinamico dinamico = null;

@@ -15,7 +15,7 @@ public class PruebasJugador : PruebaMotor
     }
 
     [Fact]
-    public void J4_TrajeYHudSiguenLaCabeza()
+    public void TrajeYHudSiguenLaCabeza()
     {
         Mundo m = null;
         RotacionCuello cuello = null;
@@ -71,7 +71,7 @@ public class PruebasJugador : PruebaMotor
     }
 
     [Fact]
-    public void J7_RecibirDanio()
+    public void RecibirDanio()
     {
         Mundo m = null;
         LaserDamage laser = null;
@@ -134,7 +134,7 @@ public class PruebasJugador : PruebaMotor
     }
 
     [Fact]
-    public void J8_Energizadores()
+    public void Energizadores()
     {
         Mundo m = null;
         Energizador cerca = null, lejos = null;
@@ -179,7 +179,7 @@ public class PruebasJugador : PruebaMotor
     }
 
     [Fact]
-    public void J21_Niebla()
+    public void Niebla()
     {
         Mundo m = null;
         ModificarFogTiempo zona = null;

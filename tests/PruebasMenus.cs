@@ -30,7 +30,7 @@ public class PruebasMenus : PruebaMotor
     }
 
     [Fact]
-    public void J25_Escenas()
+    public void Escenas()
     {
         ComprobarTutoTerminado tuto = null;
         BotonEscena aMision = null, aTutorial = null;
@@ -126,7 +126,7 @@ public class PruebasMenus : PruebaMotor
     }
 
     [Fact]
-    public void J26_PunteroVRYDeslizamientos()
+    public void PunteroVRYDeslizamientos()
     {
         Mundo m = null;
         VRInteractiveItem item = null;
@@ -194,7 +194,7 @@ public class PruebasMenus : PruebaMotor
     }
 
     [Fact]
-    public void J31_Idioma()
+    public void Idioma()
     {
         CultureInfo cultura = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("es-ES");

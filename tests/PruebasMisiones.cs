@@ -48,7 +48,7 @@ public class PruebasMisiones : PruebaMotor
     }
 
     [Fact]
-    public void J13_Instructor()
+    public void Instructor()
     {
         CuentaAtras mision = Montar<CuentaAtras>(m => { m._ordenLocucion = 4; m._playAutomatically = true; m._tiempoLimite = 30; });
         InstructorTutorial instructor = _m.instructor;
@@ -91,7 +91,7 @@ public class PruebasMisiones : PruebaMotor
     }
 
     [Fact]
-    public void J13_InstruccionesMuestranSusVentanasYArrancanLaMision()
+    public void InstruccionesMuestranSusVentanasYArrancanLaMision()
     {
         Instrucciones instrucciones = null;
         MisionControlCombate mision = Montar<MisionControlCombate>(m =>
@@ -118,7 +118,7 @@ public class PruebasMisiones : PruebaMotor
     }
 
     [Fact]
-    public void J14_CuentaAtras()
+    public void CuentaAtras()
     {
         CompuertaTuto compuerta = null;
         CuentaAtras mision = Montar<CuentaAtras>(m =>
@@ -162,7 +162,7 @@ public class PruebasMisiones : PruebaMotor
     }
 
     [Fact]
-    public void J14_Aros()
+    public void Aros()
     {
         Aro primero = null, segundo = null;
         CuentaAtras mision = Montar<CuentaAtras>(m =>
@@ -196,7 +196,7 @@ public class PruebasMisiones : PruebaMotor
     }
 
     [Fact]
-    public void J15_Monedas()
+    public void Monedas()
     {
         Moneda[] monedas = null;
         BoxCollider meta = null;
@@ -234,7 +234,7 @@ public class PruebasMisiones : PruebaMotor
     }
 
     [Fact]
-    public void J16_Dianas()
+    public void Dianas()
     {
         DronEntrenamiento01DianaTutorial fija = null, movil = null;
         Diana diana = null;
@@ -312,7 +312,7 @@ public class PruebasMisiones : PruebaMotor
     }
 
     [Fact]
-    public void J17_Coches()
+    public void Coches()
     {
         Vehiculos grupo = null;
         BoxCollider meta = null;
@@ -364,7 +364,7 @@ public class PruebasMisiones : PruebaMotor
     }
 
     [Fact]
-    public void J18_ControlDeCombateYPruebaFinal()
+    public void ControlDeCombateYPruebaFinal()
     {
         CintaTransportadoraBifurcacion ruta = null;
         MisionControlCombate combate = null;

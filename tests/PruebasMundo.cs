@@ -13,7 +13,7 @@ public class PruebasMundo : PruebaMotor
     }
 
     [Fact]
-    public void J19_RutaSinFin()
+    public void RutaSinFin()
     {
         Mundo m = null;
         CintaTransportadoraBifurcacion cinta = null;
@@ -70,7 +70,7 @@ public class PruebasMundo : PruebaMotor
     }
 
     [Fact]
-    public void J19_CintaTransportadora()
+    public void CintaTransportadora()
     {
         Mundo m = null;
         CintaTransportadora cinta = null;
@@ -117,7 +117,7 @@ public class PruebasMundo : PruebaMotor
     }
 
     [Fact]
-    public void J20_Obstaculos()
+    public void Obstaculos()
     {
         MatrizGeneracionAleatoria matriz = null;
         GeneradorSinOcupacion siempre = null, nunca = null;
@@ -191,7 +191,7 @@ public class PruebasMundo : PruebaMotor
     }
 
     [Fact]
-    public void J22_VisibilidadPorDistanciaYLOD()
+    public void VisibilidadPorDistanciaYLOD()
     {
         Mundo m = null;
         DesactivaLejano lejano = null;

@@ -7,7 +7,7 @@ using Xunit;
 public class PruebasOpciones : PruebaMotor
 {
     [Fact]
-    public void J29_NombreDelJugador()
+    public void NombreDelJugador()
     {
         PlayerPrefs.SetString("PlayerName", "ana");
         PlayerName nombre = null;
@@ -33,7 +33,7 @@ public class PruebasOpciones : PruebaMotor
     }
 
     [Fact]
-    public void J30_Volumen()
+    public void Volumen()
     {
         PlayerPrefs.SetFloat("musicVolume", -10);
         AudioMixer mezclador = new AudioMixer();

@@ -91,7 +91,7 @@ public class PruebasResultados : PruebaMotor
     }
 
     [Fact]
-    public void J3_PantallaDeResultados()
+    public void PantallaDeResultados()
     {
         Engine.Build(() =>
         {

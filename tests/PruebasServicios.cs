@@ -19,7 +19,7 @@ public class PruebasServicios : PruebaMotor
     }
 
     [Fact]
-    public void J27_PestanasYLeaderboards()
+    public void PestanasYLeaderboards()
     {
         Jugar("bob", 800);
         Jugar("carlos_el_del_nombre_largo", 300);
@@ -98,7 +98,7 @@ public class PruebasServicios : PruebaMotor
     }
 
     [Fact]
-    public void J28_SesionYPartidaGuardada()
+    public void SesionYPartidaGuardada()
     {
         System.Action iniciar = () => Engine.Build(() => Crear<ManagerPlatform>("Platform"));
         // Una partida: el record que se informa, y la escena "Muerte" que muestra su rank

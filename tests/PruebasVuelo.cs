@@ -16,7 +16,7 @@ public class PruebasVuelo : PruebaMotor
     }
 
     [Fact]
-    public void J1_Volar()
+    public void Volar()
     {
         PlayerPrefs.SetInt("ARMOR_1EnergyLvl", 1);
         PlayerPrefs.SetInt("ARMOR_1ShieldLvl", 1);
@@ -116,7 +116,7 @@ public class PruebasVuelo : PruebaMotor
 public class PruebasMuerte : PruebaMotor
 {
     [Fact]
-    public void J2_MorirYGuardarElRecord()
+    public void MorirYGuardarElRecord()
     {
         PruebasServicios.Jugar("bob", 5000);
         PruebasServicios.Jugar("ana", 10);
@@ -186,7 +186,7 @@ public class PruebasMuerte : PruebaMotor
     }
 
     [Fact]
-    public void J2_EnElTutorialMorirHaceFracasarLaMision()
+    public void EnElTutorialMorirHaceFracasarLaMision()
     {
         Mundo m = null;
         CuentaAtras mision = null;
